@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class EntrancePlacementScript : MonoBehaviour {
+	
+	void Start()
+	{
+		Vector3 pos = transform.position;
+		Camera cam = Camera.main;
+		Vector3 camPos = cam.transform.position;
+		float width = (cam.aspect * cam.orthographicSize);
+		float xMin = camPos.x - width;
+		
+		// Puts the entrance a quarter of its width right of the view's left edge, then moves the
+		// player onto the same x.
+		pos.x = xMin + (gameObject.renderer.bounds.size.x/4);
+		
+		transform.position = pos;
+
+		if(RobotController.current){	
+			Vector3 pos2 = RobotController.current.transform.position;
+			pos2.x = pos.x;
+			RobotController.current.transform.position = pos2;
+		}
+	}
+
+	void OnBecomeInvisible(){
+		Destroy(gameObject);
+	}
+}
