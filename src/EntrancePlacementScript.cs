@@ -23,7 +23,7 @@ public class EntrancePlacementScript : MonoBehaviour {
 		}
 	}
 
-	void OnBecomeInvisible(){
+	void OnBecameInvisible(){
 		Destroy(gameObject);
 	}
 }

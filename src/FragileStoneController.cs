@@ -66,6 +66,7 @@ public class FragileStoneController : MonoBehaviour {
 				// A step counts only when the player's bottom is above the stone's pivot; from
 				// below, inside lets OnTriggerStay2D catch the step later.
 				if(colBottom > transform.position.y){
+					RobotController.current.SendMessage("SetJump",false);
 					BeenStepped();
 					inside = false;
 				}else{

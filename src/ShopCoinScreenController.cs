@@ -50,6 +50,13 @@ public class ShopCoinScreenController : MonoBehaviour
 		// first OnGUI call or everything draws at 1x.
 		screenDPI = GameState.GetResolutionType();
 		scaleTimer = GameState.getScaleTimer(screenDPI);
+		// The store gets its catalogue once per program run; a completed purchase adds its coins.
+		if( !Soomla.Store.SoomlaStore.Initialized )
+		{
+			Soomla.Store.StoreEvents.OnCurrencyBalanceChanged += (currency, balance, amountAdded) =>
+				PlayerPrefs.SetInt(KeyNames.SUM_COIN, PlayerPrefs.GetInt(KeyNames.SUM_COIN) + amountAdded);
+			Soomla.Store.SoomlaStore.Initialize(new Soomla.Store.JalvizoAssets());
+		}
 	}
 	
 	/// <summary>
