@@ -109,7 +109,7 @@ public static class Levels
 
 		GameObject entrance = Sprite("Entrance", 2f, 1f, 0, -4.5f);
 		entrance.AddComponent<EntrancePlacementScript>();
-		GameObject robot = Sprite("Robot", 0.5f, 0.6f, 0, -3.7f);
+		GameObject robot = Sprite("Robot", 0.5f, 0.8f, 0, -3.6f);
 		robot.tag = "Player";
 		robot.AddComponent<BoxCollider2D>();
 		robot.AddComponent<Rigidbody2D>().isKinematic = true;

@@ -55,8 +55,7 @@ public class RobotController : MonoBehaviour {
 			return;
 		}
 		Vector3 position = transform.position;
-		// Moves only in a jump: a stone that lands it ends the move.
-		if (moving && jump) {
+		if (moving) {
 			Vector3 to = target;
 			// While carried, the stone sets x.
 			if (follow) {
