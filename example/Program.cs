@@ -68,6 +68,8 @@ public static class Program
 		}
 		Console.WriteLine("OnGUI of " + level + " drew:");
 		foreach (GUI.Drawn d in drawn) Console.WriteLine("  " + d);
-		Console.WriteLine(Application.loadedLevelName == level ? "No level loaded in 8 s" : "Loaded level " + Application.loadedLevelName + " at " + Time.time.ToString("F2") + " s");
+		if (Application.loadedLevelName == level) Console.WriteLine("No level loaded in 8 s");
+		else Console.WriteLine("Loaded level " + Application.loadedLevelName + " at " + Time.time.ToString("F2") + " s"
+			+ (Engine.levels.ContainsKey(Application.loadedLevelName) ? "" : " (it has no scripts here)"));
 	}
 }
