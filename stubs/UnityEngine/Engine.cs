@@ -28,7 +28,7 @@ namespace UnityEngine
 
 		/// <summary>For the host: the builder of each level's scene, by level name.</summary>
 		public static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 
 		/// <summary>For the host: clears the scene and the clock, as a new program run.</summary>
 		public static void Reset()

@@ -201,7 +201,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public void Translate(Vector3 translation) { position = position + translation; }
 	}

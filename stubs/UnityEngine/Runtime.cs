@@ -46,9 +46,8 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		/// <summary>For the host: whether Log writes to the console.</summary>
-		public static bool printToConsole;
-		public static void Log(object message) { if (printToConsole) Console.WriteLine(message); }
+		/// <summary>The game's log is not shown.</summary>
+		public static void Log(object message) {}
 	}
 
 	public static class Resources
