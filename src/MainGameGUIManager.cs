@@ -145,7 +145,7 @@ public class MainGameGUIManager : MonoBehaviour {
 	}
 
 	void OnGUI () {
-		GUIStyle style = GUIStyle.none;
+		GUIStyle style = new GUIStyle();
 		style.font = Resources.Load("Font/sharkformalfunnyness") as Font;
 		style.normal.textColor = Color.white;
 		style.fontSize = Mathf.FloorToInt(24 * scaleTimer);

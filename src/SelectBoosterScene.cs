@@ -138,9 +138,13 @@ public class SelectBoosterScene : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameState.HideAdsHere();
-		// Selections start empty each time the scene opens, while the four check flags also start
-		// false, so count and flags agree at start.
+		// Selections start empty each time the scene opens, in the count, the four check flags and
+		// the stored use keys alike.
 		powerCountSelected = 0;
+		PlayerPrefs.SetInt(KeyNames.USE_REDCAPE, 0);
+		PlayerPrefs.SetInt(KeyNames.USE_TIMER, 0);
+		PlayerPrefs.SetInt(KeyNames.USE_DOUBLESCORE, 0);
+		PlayerPrefs.SetInt(KeyNames.USE_DOUBLECOIN, 0);
 	}
 	
 	void FixedUpdate() {
@@ -168,10 +172,9 @@ public class SelectBoosterScene : MonoBehaviour {
 			optionsWidth = buttonWidth * 5 + sep * 3;
 		}
 		
-		// GUIStyle.none is a shared style object, so these background changes also affect every
-		// other use of GUIStyle.none. The same instance is restyled before each control below, so
-		// the order of assignments matters.
-		GUIStyle style = GUIStyle.none;
+		// The same instance is restyled before each control below, so the order of assignments
+		// matters.
+		GUIStyle style = new GUIStyle();
 		style.hover.background = optionsBg;
 		style.active.background = optionsBg;
 		style.normal.background = optionsBg;
@@ -183,7 +186,7 @@ public class SelectBoosterScene : MonoBehaviour {
 		
 		
 		// Title
-		GUIStyle styleText = GUIStyle.none;
+		GUIStyle styleText = new GUIStyle();
 		styleText.alignment = TextAnchor.UpperCenter;
 		styleText.font = (Font) Resources.Load("Font/cartoonist_kooky");
 		styleText.normal.textColor = Color.black;
@@ -779,7 +782,7 @@ public class SelectBoosterScene : MonoBehaviour {
 					styleText.normal.textColor = Color.black;
 					styleText.fontSize = Mathf.FloorToInt(24 * scaleTimer);
 					styleText.alignment = TextAnchor.UpperLeft;
-					// wordWrap stays set on the shared style after this label.
+					// wordWrap stays set on styleText after this label.
 					styleText.wordWrap = true;
 					styleText.hover.background =  null;
 					styleText.active.background = null;

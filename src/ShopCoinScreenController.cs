@@ -221,7 +221,7 @@ public class ShopCoinScreenController : MonoBehaviour
 		GUI.DrawTexture(bodyLayoutRect, bodyLayout);
 		
 		// back button
-		GUIStyle buttonStyle = GUIStyle.none;
+		GUIStyle buttonStyle = new GUIStyle();
 		buttonStyle.hover.background = back;
 		buttonStyle.active.background = back;
 		buttonStyle.normal.background = back;
@@ -237,7 +237,7 @@ public class ShopCoinScreenController : MonoBehaviour
 		GUI.DrawTexture(coinRect, coin);
 		
 		// Title label
-		GUIStyle labelStyle = GUIStyle.none;
+		GUIStyle labelStyle = new GUIStyle();
 		// Resources.Load runs on every OnGUI call, which happens several times per frame.
 		labelStyle.font = Resources.Load("Font/cartoonist_kooky") as Font;
 		labelStyle.normal.textColor = Color.black;

@@ -241,21 +241,23 @@ public class ShopDiamondScreenController : MonoBehaviour
 		GUI.DrawTexture(bodyLayoutRect, bodyLayout);
 		
 		// back button
-		GUIStyle buttonStyle = GUIStyle.none;
+		GUIStyle buttonStyle = new GUIStyle();
 		buttonStyle.hover.background = back;
 		buttonStyle.active.background = back;
 		buttonStyle.normal.background = back;
 		
+		GUI.enabled = !showDialog;
 		if( GUI.Button(backRect, string.Empty, buttonStyle) )
 		{
 			Application.LoadLevel("shop");
 		}
+		GUI.enabled = true;
 		
 		// diamond icon
 		GUI.DrawTexture(diamondRect, diamond);
 		
 		// Diamond Title label
-		GUIStyle labelStyle = GUIStyle.none;
+		GUIStyle labelStyle = new GUIStyle();
 		labelStyle.font = Resources.Load("Font/cartoonist_kooky") as Font;
 		labelStyle.normal.textColor = Color.black;
 		labelStyle.alignment = TextAnchor.MiddleLeft;
@@ -309,6 +311,7 @@ public class ShopDiamondScreenController : MonoBehaviour
 			buttonInsideRect.y = tempRect.y + tempRect.height*0.5f - buttonInsideRect.height*0.5f;
 			
 			buttonStyle.alignment = TextAnchor.MiddleCenter;
+			GUI.enabled = !showDialog;
 			// Pay-by-coin packs show coin art plus leading spaces so the price clears the coin
 			// icon on the button.
 			if( type == GameSetting.PAY_BY_COIN )
@@ -335,7 +338,7 @@ public class ShopDiamondScreenController : MonoBehaviour
 						dialogTitle = "Not enough coin";
 						dialogText = "Purchase coin now";
 						// The dialog is drawn after the rows, so it paints on top of them. The row
-						// buttons remain clickable underneath.
+						// buttons are disabled underneath.
 						showDialog = true;
 					}
 				}
@@ -351,6 +354,7 @@ public class ShopDiamondScreenController : MonoBehaviour
 					
 				}
 			}
+			GUI.enabled = true;
 		}
 		
 		// dialog mask
@@ -422,8 +426,6 @@ public class ShopDiamondScreenController : MonoBehaviour
 			labelStyle.normal.background = null;
 			labelStyle.alignment = TextAnchor.UpperCenter;
 			labelStyle.fontSize = Mathf.FloorToInt(22f * scaleTimer);
-			// wordWrap is set on the shared style and remains set on later frames for every label
-			// that uses it.
 			labelStyle.wordWrap = true;
 			
 			GUI.Label(new Rect(titleX, titleY, titleWidth, titleHeight), dialogText, labelStyle);

@@ -651,7 +651,7 @@ public class ShopScreenController : MonoBehaviour {
 		GUI.DrawTexture(bodyLayoutRect,bodyLayout);
 
 		//home
-        GUIStyle homeButton = GUIStyle.none;
+        GUIStyle homeButton = new GUIStyle();
         homeButton.hover.background = home;
         homeButton.active.background = home;
         homeButton.normal.background = home;
@@ -667,7 +667,7 @@ public class ShopScreenController : MonoBehaviour {
         }
 
 		//title
-		GUIStyle titleStyle = GUIStyle.none;
+		GUIStyle titleStyle = new GUIStyle();
 		titleStyle.font = (Font)Resources.Load("Font/cartoonist_kooky");
 		titleStyle.normal.textColor = Color.black;
 		titleStyle.alignment = TextAnchor.MiddleCenter;
@@ -686,7 +686,7 @@ public class ShopScreenController : MonoBehaviour {
 		titleStyle.fontSize = Mathf.FloorToInt(24*scaleTimer);
 		GUI.Label(diamondCountRect,PlayerPrefs.GetInt(KeyNames.SUM_DIAMOND).ToString(),titleStyle);
 		//more button
-		GUIStyle moreButton = homeButton;
+		GUIStyle moreButton = new GUIStyle();
 		moreButton.hover.background = blankButton[1];
 		moreButton.active.background = blankButton[0];
 		moreButton.normal.background = blankButton[1];
@@ -801,7 +801,7 @@ public class ShopScreenController : MonoBehaviour {
 			GUI.Label(timerQuantityRect,PlayerPrefs.GetInt(KeyNames.COUNT_POWER_TIMER).ToString(),titleStyle);
 		}
 		// For the timer, a locked status only disables the controls through GUI.enabled; no mask
-		// or unlock text is drawn, and the dialog state does not block the button.
+		// or unlock text is drawn.
 		if(PlayerPrefs.GetInt(KeyNames.STATUS_POWER_TIMER) == 0)//lock
 		{
             GUI.enabled = false;
@@ -820,6 +820,7 @@ public class ShopScreenController : MonoBehaviour {
 		moreButton.active.background = coinButton[0];
 		moreButton.normal.background = coinButton[1];
 		moreButton.alignment = TextAnchor.MiddleCenter;
+		GUI.enabled = GUI.enabled && !showDialog;
 		if(GUI.Button(timerLayoutButtonRect, "  " + GameSetting.PRICE_10_SEC_TIMER, moreButton))
 		{
             BuyPower(PowerType.timer, GameSetting.PRICE_10_SEC_TIMER);
@@ -859,6 +860,7 @@ public class ShopScreenController : MonoBehaviour {
 		moreButton.active.background = coinButton[0];
 		moreButton.normal.background = coinButton[1];
 		moreButton.alignment = TextAnchor.MiddleCenter;
+		GUI.enabled = GUI.enabled && !showDialog;
 		if(GUI.Button(doubleScoreLayoutButtonRect, "  " + GameSetting.PRICE_10_SEC_DOUBLE_SCORE, moreButton))
 		{
             BuyPower(PowerType.doublescore, GameSetting.PRICE_10_SEC_DOUBLE_SCORE);
@@ -890,8 +892,7 @@ public class ShopScreenController : MonoBehaviour {
 		moreButton.active.background = coinButton[0];
 		moreButton.normal.background = coinButton[1];
 		moreButton.alignment = TextAnchor.MiddleCenter;
-		// Double coin follows the red cape pattern when locked, but it has no separate dialog
-		// branch.
+		// Double coin follows the red cape pattern when locked or under the dialog.
 		if(PlayerPrefs.GetInt(KeyNames.STATUS_POWER_DOUBLECOIN) == 0)//lock
 		{
             GUI.enabled = false;
@@ -921,6 +922,12 @@ public class ShopScreenController : MonoBehaviour {
 				doubleCoinLayoutRect.width - originWidth*1.5f,doubleCoinLayoutRect.height),
 				"Achieve "+ GameSetting.SCORE_TO_UNLOCK_DOUBLE_COIN +" score to unlock!",titleStyle);
 		}
+        else if (showDialog)
+        {
+            GUI.enabled = false;
+            GUI.Button(doubleCoinLayoutButtonRect, "  " + GameSetting.PRICE_10_SEC_DOUBLE_COIN, moreButton);
+            GUI.enabled = true;
+        }
 		else if(GUI.Button(doubleCoinLayoutButtonRect, "  " + GameSetting.PRICE_10_SEC_DOUBLE_COIN, moreButton))
 		{
             BuyPower(PowerType.doublecoin, GameSetting.PRICE_10_SEC_DOUBLE_COIN);

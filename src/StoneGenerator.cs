@@ -186,7 +186,7 @@ public class StoneGenerator : MonoBehaviour {
 		if (lastTimeArrangeFallingStone == 0 && Time.time - startTime > 30) {
 			shouldArrange = true;
 		}
-		else if (Time.time - lastTimeArrangeFallingStone > 30 && !fallingStoneArranged) {
+		else if (lastTimeArrangeFallingStone != 0 && Time.time - lastTimeArrangeFallingStone > 30 && !fallingStoneArranged) {
 			shouldArrange = true;
 		}
 
@@ -487,7 +487,7 @@ public class StoneGenerator : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This counts the 50-unit steps since a revive. It is not reset in RearrangeAllStones.
+	/// This counts the 50-unit steps since the last revive; RearrangeAllStones resets it.
 	/// </summary>
 	int ccount = 1;
 
@@ -499,6 +499,7 @@ public class StoneGenerator : MonoBehaviour {
 		Debug.Log("RearrangeAllStones : firstStonePosition is " + firstStonePosition);
 		this.startReviveAt = GameState.GetGameHeight();
 		this.isRevive = true;
+		this.ccount = 1;
 
 		SetFallingStoneBecameInvisible();
 

@@ -94,7 +94,7 @@ public class StoneGeneratorCopy : MonoBehaviour
 			if(i > 0){
 				// Integer Random.Range excludes its maximum, so this picks normal or fragile only.
 				index = UnityEngine.Random.Range(0, 2);
-				if((stones[index] == StoneType.trap || stones[index] == StoneType.fragile) && second[i-1] == StoneType.trap || second[i-1] == StoneType.fragile){
+				if((stones[index] == StoneType.trap || stones[index] == StoneType.fragile) && (second[i-1] == StoneType.trap || second[i-1] == StoneType.fragile)){
 					index = 0;
 				}
 			}
@@ -106,7 +106,7 @@ public class StoneGeneratorCopy : MonoBehaviour
 			int index = 2;
 			if(i > 0){
 				index = UnityEngine.Random.Range(0, 3);
-				if((stones[index] == StoneType.trap || stones[index] == StoneType.fragile) && third[i-1] == StoneType.trap || third[i-1] == StoneType.fragile){
+				if((stones[index] == StoneType.trap || stones[index] == StoneType.fragile) && (third[i-1] == StoneType.trap || third[i-1] == StoneType.fragile)){
 					index = 0;
 				}
 			}
@@ -118,7 +118,7 @@ public class StoneGeneratorCopy : MonoBehaviour
 			int index = 3;
 			if(i > 0){
 				index = UnityEngine.Random.Range(0, 4);
-				if((stones[index] == StoneType.trap || stones[index] == StoneType.fragile) && fourth[i-1] == StoneType.trap || fourth[i-1] == StoneType.fragile){
+				if((stones[index] == StoneType.trap || stones[index] == StoneType.fragile) && (fourth[i-1] == StoneType.trap || fourth[i-1] == StoneType.fragile)){
 					index = 0;
 				}
 			}
@@ -226,7 +226,7 @@ public class StoneGeneratorCopy : MonoBehaviour
 		// SetFallingStoneBecameInvisible.
 		if(lastTimeArrangeFallingStone == 0 && Time.time - startTime > 30){
 			arrangeStone = true;
-		}else if(Time.time - lastTimeArrangeFallingStone > 30 && !fallingStoneArranged){
+		}else if(lastTimeArrangeFallingStone != 0 && Time.time - lastTimeArrangeFallingStone > 30 && !fallingStoneArranged){
 			arrangeStone = true;
 		}
 		
@@ -437,20 +437,21 @@ public class StoneGeneratorCopy : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Runs each time a stone leaves the view and places one replacement. Counts below the queue
-	/// length take the next queued stone, and after that most counts place one random stone.
+	/// Runs each time a stone leaves the view and places one replacement. While the queue lasts
+	/// each count takes the next queued stone, and after that most counts place one random stone.
 	/// </summary>
 	void StoneInvisible(){
 		
 		stoneInvisibleCount++;
 		
-		if(stoneInvisibleCount < allFirstStone.Count){
+		// Start laid queue entries 0 to 9, so the queue goes on from entry 10.
+		if(stoneInvisibleCount + 9 < allFirstStone.Count){
 			
-			ArrangeStone(allFirstStone[stoneInvisibleCount]);
+			ArrangeStone(allFirstStone[stoneInvisibleCount + 9]);
 			
 		}else{
-			// Every 10th count past the queue places a whole seven-stone pattern instead of a
-			// single stone.
+			// Every 10th count from the queue's length on places a whole seven-stone pattern
+			// instead of a single stone.
 			if((stoneInvisibleCount - allFirstStone.Count) % 10 == 0){
 				
 				int index = UnityEngine.Random.Range(0, allStoneCombi.Length);
@@ -483,7 +484,7 @@ public class StoneGeneratorCopy : MonoBehaviour
 				int index = UnityEngine.Random.Range(0, stones.Length);
 				StoneType type = stones[index];
 				
-				if((type == StoneType.trap || type == StoneType.fragile) && previousStone == StoneType.trap || previousStone == StoneType.fragile){
+				if((type == StoneType.trap || type == StoneType.fragile) && (previousStone == StoneType.trap || previousStone == StoneType.fragile)){
 					type = StoneType.normal;
 				}
 				
@@ -546,7 +547,7 @@ public class StoneGeneratorCopy : MonoBehaviour
 					type = StoneType.normal;
 				}
 				
-				if((type == StoneType.trap || type == StoneType.fragile) && previousStone == StoneType.trap || previousStone == StoneType.fragile){
+				if((type == StoneType.trap || type == StoneType.fragile) && (previousStone == StoneType.trap || previousStone == StoneType.fragile)){
 					type = StoneType.normal;
 				}
 				
@@ -619,11 +620,11 @@ public class StoneGeneratorCopy : MonoBehaviour
 					int index = UnityEngine.Random.Range(0, stones.Length);
 					StoneType type = stones[index];
 
-					if(counter == 0){
-						allFirstStone[i] = StoneType.normal;
+					if(i == 0){
+						type = StoneType.normal;
 					}
 						
-					if((type == StoneType.trap || type == StoneType.fragile) && previousStone == StoneType.trap || previousStone == StoneType.fragile){
+					if((type == StoneType.trap || type == StoneType.fragile) && (previousStone == StoneType.trap || previousStone == StoneType.fragile)){
 						type = StoneType.normal;
 					}
 					
@@ -632,7 +633,7 @@ public class StoneGeneratorCopy : MonoBehaviour
 					if(firstStone == Vector3.zero){
 						firstStone = lastPosition;
 						
-						switch (allFirstStone[i]) {
+						switch (type) {
 							case StoneType.normal:
 								firstStone.y += stoneHeightNormal;
 								break;

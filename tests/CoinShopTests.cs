@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,6 +10,7 @@ public class CoinShopTests
 		Play.Load("shop-coin");
 		Engine.Step();
 		Assert.True(Play.Shows("$49.99"));
+		Assert.All(GUI.drawn.Where(d => d.kind == "Label"), d => Assert.Null(d.texture));
 		Play.Click("$0.99");
 		Assert.Equal(Soomla.Store.JalvizoAssets.PRODUCT_ID_COIN_500, Soomla.Store.Billing.asked[Soomla.Store.Billing.asked.Count - 1]);
 		Assert.Equal(0, PlayerPrefs.GetInt(KeyNames.SUM_COIN));

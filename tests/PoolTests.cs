@@ -22,6 +22,10 @@ public class PoolTests
 		Assert.All(laid.Take(4), s => Assert.IsType<NormalStoneController>(s));
 		Assert.IsType<FragileStoneController>(laid[4]);
 		Assert.IsType<MovingStoneController>(laid[8]);
+
+		// Entry 12 opens the queue's trap group; the stones that go next lay entries 10, 11, 12.
+		for (int n = 0; n < 3; n++) StoneGeneratorCopy.current.SendMessage("StoneInvisible");
+		Assert.Single(Play.All<TrapStoneController>());
 	}
 
 	[Fact]

@@ -104,9 +104,17 @@ public class ScreenTests
 	public void BoosterSelectionClosesToWhereItWasOpenedFrom()
 	{
 		Play.Load("select-booster");
+		OwnAll();
 		Engine.Step();
+		ClickCheck(0);
 		Play.Click("closeImage");
 		Assert.Equal("Welcome-scene", Application.loadedLevelName);
+		Engine.LoadLevel("select-booster");
+		Engine.Step();
+		Play.Click("buttonOk[1]");
+		Engine.Step();
+		Assert.False(MainGameGUIManager.useRedCape);
+		Assert.Equal(1, PlayerPrefs.GetInt(KeyNames.COUNT_POWER_RED_CAPE));
 
 		Play.Load("select-booster");
 		SelectBoosterScene.fromScene = SelectBoosterScene.FromScene.score_scene;
@@ -134,6 +142,8 @@ public class ScreenTests
 		Engine.Step();
 		Assert.Equal(1, PlayerPrefs.GetInt(KeyNames.COUNT_POWER_TIMER));
 		Assert.True(Play.Shows("Not enough coin"));
+		Assert.All(Play.Drawn("  300"), d => Assert.False(d.enabled));
+		Assert.Equal("Font/cartoonist_kooky", Play.Drawn("Slow down speed")[0].font.name);
 		Play.Click("buttonOk[1]");
 		Assert.Equal("shop-coin", Application.loadedLevelName);
 	}
@@ -167,6 +177,7 @@ public class ScreenTests
 		Play.Load("shop-diamond");
 		PlayerPrefs.SetInt(KeyNames.SUM_COIN, 600);
 		Engine.Step();
+		Assert.All(GUI.drawn.Where(d => d.kind == "Label"), d => Assert.Null(d.texture));
 		Play.Click("   500");
 		Assert.Equal(1, PlayerPrefs.GetInt(KeyNames.SUM_DIAMOND));
 		Assert.Equal(100, PlayerPrefs.GetInt(KeyNames.SUM_COIN));

@@ -75,6 +75,11 @@ public class StoneTests
 		Assert.Equal(GameSetting.SPEED_LEVEL_1, CameraScrollContinuously.GetCameraSpeed());
 		Lay(701, 1);
 		Assert.Equal(GameSetting.SPEED_LEVEL_2, CameraScrollContinuously.GetCameraSpeed());
+
+		StoneGenerator.current.SendMessage("RearrangeAllStones", new Vector3(0, 690, 0));
+		CameraScrollContinuously.SetCameraSpeed(GameSetting.SPEED_LEVEL_1);
+		Lay(760, 1);
+		Assert.Equal(GameSetting.SPEED_LEVEL_2, CameraScrollContinuously.GetCameraSpeed());
 	}
 
 	[Fact]

@@ -45,6 +45,7 @@ namespace UnityEngine
 			public Rect rect;
 			public string text;
 			public Texture texture;
+			public Font font;
 			public bool enabled;
 			public override string ToString() { return kind + " " + rect + (text != null ? " \"" + text + "\"" : "") + (texture != null ? " " + texture.name : ""); }
 		}
@@ -60,7 +61,7 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
-			drawn.Add(new Drawn { kind = "Label", rect = position, text = text, texture = style.normal.background, enabled = enabled });
+			drawn.Add(new Drawn { kind = "Label", rect = position, text = text, texture = style.normal.background, font = style.font, enabled = enabled });
 		}
 
 		/// <summary>True for the first enabled button that holds the queued click.</summary>
