@@ -5,7 +5,7 @@ public class GUIElementPLacementController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameState.ResolutionType resolution = GameState.GetResolutionType ();
-		float scale = GameState.getScaleTimer (resolution);
+		float scale = GameState.getScaleFactor (resolution);
 		// Only an object named Coin is scaled and pinned top-left with a margin of 10% of its
 		// width.
 		if(Equals (gameObject.name, "Coin")) {

@@ -66,7 +66,7 @@ public static class GameState {
 	/// <summary>
 	/// Grows the design-pixel sizes to the screen's band.
 	/// </summary>
-	public static float getScaleTimer(ResolutionType type) {
+	public static float getScaleFactor(ResolutionType type) {
 		switch (type) {
 			case ResolutionType.medium: return 1.5f;
 			case ResolutionType.large: return 2f;
@@ -78,8 +78,8 @@ public static class GameState {
 	/// <summary>
 	/// Shrinks a texture made for the largest band down to this band, e.g. 128 pixels with 2 become 64.
 	/// </summary>
-	public static float getScaleDownTimer(ResolutionType type) {
-		return getScaleTimer(ResolutionType.xlarge) / getScaleTimer(type);
+	public static float getScaleDownFactor(ResolutionType type) {
+		return getScaleFactor(ResolutionType.xlarge) / getScaleFactor(type);
 	}
 
 	public static string[] SplitString(string s, char c) {

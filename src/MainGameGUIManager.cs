@@ -23,7 +23,7 @@ public class MainGameGUIManager : MonoBehaviour {
 	public Texture2D dialogMask;
 	public Texture2D dialogBox;
 
-	private float scaleTimer = 1f;
+	private float scaleFactor = 1f;
 	private bool paused;
 	private bool showDialog;
 	/// <summary>
@@ -41,7 +41,7 @@ public class MainGameGUIManager : MonoBehaviour {
 	}
 
 	void Start () {
-		scaleTimer = GameState.getScaleTimer(GameState.GetResolutionType());
+		scaleFactor = GameState.getScaleFactor(GameState.GetResolutionType());
 
 		if (UsePower(KeyNames.USE_REDCAPE, KeyNames.COUNT_POWER_RED_CAPE)) {
 			speedBeforeRedCape = CameraScrollContinuously.GetCameraSpeed();
@@ -148,14 +148,14 @@ public class MainGameGUIManager : MonoBehaviour {
 		GUIStyle style = new GUIStyle();
 		style.font = Resources.Load("Font/sharkformalfunnyness") as Font;
 		style.normal.textColor = Color.white;
-		style.fontSize = Mathf.FloorToInt(24 * scaleTimer);
+		style.fontSize = Mathf.FloorToInt(24 * scaleFactor);
 		style.alignment = TextAnchor.UpperCenter;
 		style.hover.background = null;
 		style.active.background = null;
 		style.normal.background = null;
 
 		// Score
-		GUI.Label(new Rect(0, 10 * scaleTimer, Screen.width, 0), ((int) GameState.playerScore).ToString(), style);
+		GUI.Label(new Rect(0, 10 * scaleFactor, Screen.width, 0), ((int) GameState.playerScore).ToString(), style);
 
 		// Coin total beside the Coin icon, whose inset counts from the bottom left of the screen.
 		Rect icon = coinIcon.pixelInset;
@@ -164,8 +164,8 @@ public class MainGameGUIManager : MonoBehaviour {
 			PlayerPrefs.GetInt(KeyNames.SUM_COIN).ToString(), style);
 
 		if (paused) {
-			float width = 116 * scaleTimer;
-			float height = 42 * scaleTimer;
+			float width = 116 * scaleFactor;
+			float height = 42 * scaleFactor;
 			style.alignment = TextAnchor.MiddleCenter;
 			style.hover.background = resumeButton;
 			style.active.background = resumeButton;
@@ -179,8 +179,8 @@ public class MainGameGUIManager : MonoBehaviour {
 		if (showDialog) {
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), dialogMask);
 
-			float dialogWidth = 430 * scaleTimer;
-			float dialogHeight = 287 * scaleTimer;
+			float dialogWidth = 430 * scaleFactor;
+			float dialogHeight = 287 * scaleFactor;
 			if (dialogWidth > Screen.width * 0.8f) {
 				dialogHeight *= Screen.width * 0.8f / dialogWidth;
 				dialogWidth = Screen.width * 0.8f;
@@ -190,7 +190,7 @@ public class MainGameGUIManager : MonoBehaviour {
 			GUI.DrawTexture(new Rect(x, y, dialogWidth, dialogHeight), dialogBox);
 
 			// Close ends the run.
-			float closeSize = 32 * scaleTimer;
+			float closeSize = 32 * scaleFactor;
 			style.hover.background = closeImage;
 			style.active.background = closeImage;
 			style.normal.background = closeImage;
@@ -203,15 +203,15 @@ public class MainGameGUIManager : MonoBehaviour {
 			style.normal.background = null;
 			style.normal.textColor = Color.black;
 			style.alignment = TextAnchor.UpperCenter;
-			style.fontSize = Mathf.FloorToInt(30 * scaleTimer);
+			style.fontSize = Mathf.FloorToInt(30 * scaleFactor);
 			GUI.Label(new Rect(x, y + dialogHeight * 0.175f, dialogWidth, dialogHeight * 0.2f), "Revive?", style);
-			style.fontSize = Mathf.FloorToInt(22 * scaleTimer);
+			style.fontSize = Mathf.FloorToInt(22 * scaleFactor);
 			style.wordWrap = true;
 			GUI.Label(new Rect(x + dialogWidth * 0.075f, y + dialogHeight * 0.45f, dialogWidth * 0.85f, dialogHeight * 0.4f),
 				"Use " + reviveCost + " diamond to go on climbing", style);
 
-			float okWidth = 116 * scaleTimer;
-			float okHeight = 42 * scaleTimer;
+			float okWidth = 116 * scaleFactor;
+			float okHeight = 42 * scaleFactor;
 			style.hover.background = buttonOk[0];
 			style.active.background = buttonOk[0];
 			style.normal.background = buttonOk[1];

@@ -17,21 +17,21 @@ public class PauseButtonController : MonoBehaviour {
 
 		GameState.ResolutionType type = GameState.GetResolutionType();
 				
-		float scaleDownTimerValue = GameState.getScaleDownTimer(type);
-		float scaleTimerValue = GameState.getScaleTimer(type);
+		float scaleDownFactor = GameState.getScaleDownFactor(type);
+		float scaleFactor = GameState.getScaleFactor(type);
 
 		Rect rect = guiTexture.pixelInset;
 		transform.position = Vector3.zero;
 
 		// Inset is shrunk by the per-resolution scale-down value, e.g. 128 pixels with value 2
 		// becomes 64.
-		rect.height = rect.height/scaleDownTimerValue;
-		rect.width = rect.width/scaleDownTimerValue;
+		rect.height = rect.height/scaleDownFactor;
+		rect.width = rect.width/scaleDownFactor;
 				
 		rect.x = Screen.width - rect.width;
 		rect.y = Screen.height - rect.height;
 
-		rect.y = 8 * scaleTimerValue;
+		rect.y = 8 * scaleFactor;
 
 		guiTexture.pixelInset = rect;
 	}

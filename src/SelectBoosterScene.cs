@@ -22,7 +22,7 @@ public class SelectBoosterScene : MonoBehaviour {
         dialog_redcape_extra = 11,
 	}
 	/// <summary>
-	/// Base pixel sizes of each texture before scaling by scaleTimer. Any TextureType without a
+	/// Base pixel sizes of each texture before scaling by scaleFactor. Any TextureType without a
 	/// case returns Vector2.zero, which would draw nothing, so a new enum value needs a size here
 	/// too.
 	/// </summary>
@@ -33,7 +33,7 @@ public class SelectBoosterScene : MonoBehaviour {
 			case TextureType.close: return new Vector2(32f,32f);
 			case TextureType.ok: return new Vector2(116,42);
 			// The skip art is drawn at 60 percent of its 147x63 source, giving 88.2 x 37.8 before
-			// scaleTimer.
+			// scaleFactor.
 			case TextureType.skip: return new Vector2(147*0.6f,63*0.6f);
 			case TextureType.add: return new Vector2(36,36);
 			case TextureType.info: return new Vector2(28,28);
@@ -89,7 +89,7 @@ public class SelectBoosterScene : MonoBehaviour {
 	private DialogAction dialogAction = DialogAction.close_dialog;
 
 	private GameState.ResolutionType screenDPI;
-	private float scaleTimer = 1;
+	private float scaleFactor = 1;
 
 	public Texture2D optionsBg;
 	public Texture2D info;
@@ -126,13 +126,13 @@ public class SelectBoosterScene : MonoBehaviour {
 	
 	/// <summary>
 	/// Resolution type and scale are read once here; every size in OnGUI is multiplied by
-	/// scaleTimer, so a resolution change during this scene is not picked up.
+	/// scaleFactor, so a resolution change during this scene is not picked up.
 	/// </summary>
 	void Awake() {
 		Debug.Log("Red cape status " + PlayerPrefs.GetInt(KeyNames.STATUS_POWER_REDCAPE));
 		Debug.Log("Double coin status " + PlayerPrefs.GetInt(KeyNames.STATUS_POWER_DOUBLECOIN));
 		screenDPI = GameState.GetResolutionType();
-		scaleTimer = GameState.getScaleTimer(screenDPI);
+		scaleFactor = GameState.getScaleFactor(screenDPI);
 	}
 	
 	// Use this for initialization
@@ -161,8 +161,8 @@ public class SelectBoosterScene : MonoBehaviour {
 		float optionsHeight = Screen.height * .6f;
 		float sep = 3;
 		Vector2 buttonSize = GetTextureSize(TextureType.booster);
-		float buttonWidth = buttonSize.x * scaleTimer;
-		float buttonHeight = buttonSize.y * scaleTimer;
+		float buttonWidth = buttonSize.x * scaleFactor;
+		float buttonHeight = buttonSize.y * scaleFactor;
 		// Total width of the four booster slots with three gaps, used to centre the row. With base
 		// width 66 and scale 1 this is 66*4 + 3*3 = 273.
 		float wButtons = buttonWidth * 4 + sep * 3;
@@ -193,7 +193,7 @@ public class SelectBoosterScene : MonoBehaviour {
 		styleText.hover.background = null;
 		styleText.active.background = null;
 		styleText.normal.background = null;
-		styleText.fontSize = Mathf.FloorToInt(20 * scaleTimer);
+		styleText.fontSize = Mathf.FloorToInt(20 * scaleFactor);
 		float labelX = x;
 		float labelY = y + optionsHeight * 0.05f;
 		float labelWidth = optionsWidth;
@@ -203,18 +203,18 @@ public class SelectBoosterScene : MonoBehaviour {
 		GUI.Label(new Rect(labelX, labelY, labelWidth, 0), "Select boosters", styleText);
 		
 		// Max
-		styleText.fontSize = Mathf.FloorToInt(14 * scaleTimer);
+		styleText.fontSize = Mathf.FloorToInt(14 * scaleFactor);
 		GUI.Label(new Rect(labelX, labelY + optionsHeight * 0.075f, labelWidth, 0), "Maximum 2", styleText);
 		
 		// Font and size set here are used later for the owned-count labels under each booster.
 		styleText.font = (Font) Resources.Load("Font/sharkformalfunnyness");
 		styleText.normal.textColor = Color.white;
-		styleText.fontSize = Mathf.FloorToInt(20 * scaleTimer);
+		styleText.fontSize = Mathf.FloorToInt(20 * scaleFactor);
 		
 		// Close
 		buttonSize = GetTextureSize(TextureType.close);
-		buttonWidth = buttonSize.x * scaleTimer;
-		buttonHeight = buttonSize.y * scaleTimer;
+		buttonWidth = buttonSize.x * scaleFactor;
+		buttonHeight = buttonSize.y * scaleFactor;
 		style.hover.background = closeImage;
 		style.active.background = closeImage;
 		style.normal.background = closeImage;
@@ -239,8 +239,8 @@ public class SelectBoosterScene : MonoBehaviour {
 		// Red Cape
 		sep = 3;
 		buttonSize = GetTextureSize(TextureType.booster);
-		buttonWidth = buttonSize.x * scaleTimer;
-		buttonHeight = buttonSize.y * scaleTimer;
+		buttonWidth = buttonSize.x * scaleFactor;
+		buttonHeight = buttonSize.y * scaleFactor;
 		// Status 0 means locked and shows the second texture; any other value shows the unlocked
 		// art.
 		if(PlayerPrefs.GetInt(KeyNames.STATUS_POWER_REDCAPE) == 0) {
@@ -261,8 +261,8 @@ public class SelectBoosterScene : MonoBehaviour {
 		
 		// Info
 		buttonSize = GetTextureSize(TextureType.info);
-		float buttonSubWidth = buttonSize.x * scaleTimer;
-		float buttonSubHeight = buttonSize.y * scaleTimer;
+		float buttonSubWidth = buttonSize.x * scaleFactor;
+		float buttonSubHeight = buttonSize.y * scaleFactor;
 		float buttonSubX = buttonX + (buttonWidth - buttonSubWidth) * 0.5f;
 		// The info button sits centred on the slot's top edge, half above it.
 		float buttonSubY = buttonY - buttonSubHeight * 0.5f;
@@ -302,8 +302,8 @@ public class SelectBoosterScene : MonoBehaviour {
 			else {
 				// Button Add 
 				buttonSize = GetTextureSize(TextureType.add);
-				float addWidth = buttonSize.x * scaleTimer;
-				float addHeight = buttonSize.y * scaleTimer;
+				float addWidth = buttonSize.x * scaleFactor;
+				float addHeight = buttonSize.y * scaleFactor;
 				float addX = buttonX + (buttonWidth - addWidth) * 0.5f;
 				float addY = buttonY + buttonHeight * .6f;
 				style.hover.background = buttonAdd[0];
@@ -322,8 +322,8 @@ public class SelectBoosterScene : MonoBehaviour {
 		
 		// Check
 		Vector2 buttonSmallSize = GetTextureSize(TextureType.check);
-		float buttonSmallWidth = buttonSmallSize.x * scaleTimer;
-		float buttonSmallHeight =  buttonSmallSize.y * scaleTimer;
+		float buttonSmallWidth = buttonSmallSize.x * scaleFactor;
+		float buttonSmallHeight =  buttonSmallSize.y * scaleFactor;
 		// The check is greyed when the booster is locked, none are owned, or the selection limit
 		// is reached and this one is not already checked. The unchecked-and-at-limit clause still
 		// lets a checked booster be unchecked at the limit.
@@ -417,8 +417,8 @@ public class SelectBoosterScene : MonoBehaviour {
 			else {
 				// Button Add 
 				buttonSize = GetTextureSize(TextureType.add);
-				float addWidth = buttonSize.x * scaleTimer;
-				float addHeight = buttonSize.y * scaleTimer;
+				float addWidth = buttonSize.x * scaleFactor;
+				float addHeight = buttonSize.y * scaleFactor;
 				float addX = buttonX + (buttonWidth - addWidth) * 0.5f;
 				float addY = buttonY + buttonHeight * .6f;
 				style.hover.background = buttonAdd[0];
@@ -521,8 +521,8 @@ public class SelectBoosterScene : MonoBehaviour {
 			else {
 				// Button Add 
 				buttonSize = GetTextureSize(TextureType.add);
-				float addWidth = buttonSize.x * scaleTimer;
-				float addHeight = buttonSize.y * scaleTimer;
+				float addWidth = buttonSize.x * scaleFactor;
+				float addHeight = buttonSize.y * scaleFactor;
 				float addX = buttonX + (buttonWidth - addWidth) * 0.5f;
 				float addY = buttonY + buttonHeight * .6f;
 				style.hover.background = buttonAdd[0];
@@ -626,8 +626,8 @@ public class SelectBoosterScene : MonoBehaviour {
 			else {
 				// Button Add 
 				buttonSize = GetTextureSize(TextureType.add);
-				float addWidth = buttonSize.x * scaleTimer;
-				float addHeight = buttonSize.y * scaleTimer;
+				float addWidth = buttonSize.x * scaleFactor;
+				float addHeight = buttonSize.y * scaleFactor;
 				float addX = buttonX + (buttonWidth - addWidth) * 0.5f;
 				float addY = buttonY + buttonHeight * .6f;
 				style.hover.background = buttonAdd[0];
@@ -682,8 +682,8 @@ public class SelectBoosterScene : MonoBehaviour {
 		
 		// OK
 		buttonSize = GetTextureSize(TextureType.ok);
-		buttonWidth = buttonSize.x * scaleTimer;
-		buttonHeight = buttonSize.y * scaleTimer;
+		buttonWidth = buttonSize.x * scaleFactor;
+		buttonHeight = buttonSize.y * scaleFactor;
 		style.hover.background = buttonOk[0];
 		style.active.background = buttonOk[0];
 		style.normal.background = buttonOk[1];
@@ -716,8 +716,8 @@ public class SelectBoosterScene : MonoBehaviour {
 			
 			// Close
 			buttonSize = GetTextureSize(TextureType.close);
-			buttonWidth = buttonSize.x * scaleTimer;
-			buttonHeight = buttonSize.y * scaleTimer;
+			buttonWidth = buttonSize.x * scaleFactor;
+			buttonHeight = buttonSize.y * scaleFactor;
 			style.hover.background = closeImage;
 			style.active.background = closeImage;
 			style.normal.background = closeImage;
@@ -735,7 +735,7 @@ public class SelectBoosterScene : MonoBehaviour {
 				labelWidth = dialogWidth;
 				labelHeight = dialogHeight * 0.2f;
 				styleText.normal.textColor = Color.black;
-				styleText.fontSize = Mathf.FloorToInt(32 * scaleTimer);
+				styleText.fontSize = Mathf.FloorToInt(32 * scaleFactor);
 				styleText.alignment = TextAnchor.UpperCenter;
 				styleText.hover.background =  null;
 				styleText.active.background = null;
@@ -765,8 +765,8 @@ public class SelectBoosterScene : MonoBehaviour {
 						buttonSize = GetTextureSize(TextureType.dialog_doublecoin); 
 						break;
 				}
-				buttonWidth = buttonSize.x * scaleTimer;
-				buttonHeight = buttonSize.y * scaleTimer;
+				buttonWidth = buttonSize.x * scaleFactor;
+				buttonHeight = buttonSize.y * scaleFactor;
 				
 				if(dialogType == DialogType.redcape) {
 					buttonX = dialogX + dialogWidth * 0.075f;
@@ -780,7 +780,7 @@ public class SelectBoosterScene : MonoBehaviour {
 					labelWidth = dialogWidth * 0.85f - buttonWidth * 1.5f;
 					labelHeight = buttonHeight;
 					styleText.normal.textColor = Color.black;
-					styleText.fontSize = Mathf.FloorToInt(24 * scaleTimer);
+					styleText.fontSize = Mathf.FloorToInt(24 * scaleFactor);
 					styleText.alignment = TextAnchor.UpperLeft;
 					// wordWrap stays set on styleText after this label.
 					styleText.wordWrap = true;
@@ -799,8 +799,8 @@ public class SelectBoosterScene : MonoBehaviour {
 			// Dialog red cape extra info
 			if(dialogType == DialogType.redcape) {
 				buttonSize = GetTextureSize(TextureType.dialog_redcape_extra);
-				buttonWidth = buttonSize.x * scaleTimer;
-				buttonHeight = buttonSize.y * scaleTimer;
+				buttonWidth = buttonSize.x * scaleFactor;
+				buttonHeight = buttonSize.y * scaleFactor;
                 // Shrinks the extra image to 90 percent of the dialog width while keeping its
                 // aspect ratio, e.g. 555x184 into a 300-wide dialog becomes 270 x about 89.5.
                 if(buttonWidth > dialogWidth * 0.9f) {
@@ -825,15 +825,15 @@ public class SelectBoosterScene : MonoBehaviour {
 				styleText.active.background = null;
 				styleText.normal.background = null;
 				styleText.alignment = TextAnchor.UpperCenter;
-				styleText.fontSize = Mathf.FloorToInt(24 * scaleTimer);
+				styleText.fontSize = Mathf.FloorToInt(24 * scaleFactor);
 				styleText.wordWrap = true;
 				GUI.Label(new Rect(labelX, labelY, labelWidth, labelHeight), dialogText, styleText);
 			}
 			
 			// Button ok
 			buttonSize = GetTextureSize(TextureType.ok);
-			buttonWidth = buttonSize.x * scaleTimer;
-			buttonHeight = buttonSize.y * scaleTimer;
+			buttonWidth = buttonSize.x * scaleFactor;
+			buttonHeight = buttonSize.y * scaleFactor;
 			style.hover.background = buttonOk[0];
 			style.active.background = buttonOk[0];
 			style.normal.background = buttonOk[1];

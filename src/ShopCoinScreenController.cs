@@ -18,7 +18,7 @@ public class ShopCoinScreenController : MonoBehaviour
 	private List<object> itemList;
 	
 	private GameState.ResolutionType screenDPI;
-	private float scaleTimer = 1f;
+	private float scaleFactor = 1f;
 	private enum TextureType { back, coin, money_button, money_layout };
 	private Vector2 backgroundSize;
 	private Vector2 bodySize;
@@ -46,10 +46,10 @@ public class ShopCoinScreenController : MonoBehaviour
 	private void Start()
 	{
 		Debug.Log("ShopCoinSreenController: START()");
-		// scaleTimer multiplies every fixed pixel size below, so it must be set here before the
+		// scaleFactor multiplies every fixed pixel size below, so it must be set here before the
 		// first OnGUI call or everything draws at 1x.
 		screenDPI = GameState.GetResolutionType();
-		scaleTimer = GameState.getScaleTimer(screenDPI);
+		scaleFactor = GameState.getScaleFactor(screenDPI);
 		// The store gets its catalogue once per program run; a completed purchase adds its coins.
 		if( !Soomla.Store.SoomlaStore.Initialized )
 		{
@@ -60,7 +60,7 @@ public class ShopCoinScreenController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Base pixel sizes of each texture, multiplied by scaleTimer at use. An unlisted type returns
+	/// Base pixel sizes of each texture, multiplied by scaleFactor at use. An unlisted type returns
 	/// zero size.
 	/// </summary>
 	private Vector2 GetTextureSize( TextureType textureType )
@@ -115,8 +115,8 @@ public class ShopCoinScreenController : MonoBehaviour
 			// Back button
 			Vector2 size = GetTextureSize(TextureType.back);
 			
-			float width = size.x*scaleTimer;
-			float height = size.y*scaleTimer;
+			float width = size.x*scaleFactor;
+			float height = size.y*scaleFactor;
 			
 			// Centres the back button inside the top-left 114-unit square.
 			float x = xOffset + Screen.width*backRatio.x*0.5f - width*0.5f;
@@ -127,8 +127,8 @@ public class ShopCoinScreenController : MonoBehaviour
 			// Coin Icon
 			size = GetTextureSize(TextureType.coin);
 			
-			width = size.x*scaleTimer;
-			height = size.y*scaleTimer;
+			width = size.x*scaleFactor;
+			height = size.y*scaleFactor;
 			
 			// Reuses the coin width, so the title below starts 1.3 coin widths past the back
 			// square.
@@ -165,8 +165,8 @@ public class ShopCoinScreenController : MonoBehaviour
 			float mockLength = bodySize.x*(1.0f-moneyLayoutRatio*2.0f);
 			size = GetTextureSize(TextureType.money_layout);
 			
-			width = size.x*scaleTimer;
-			height = size.y*scaleTimer;
+			width = size.x*scaleFactor;
+			height = size.y*scaleFactor;
 			
 			// Stretches the row texture to 90% of the body width while keeping its 290:70 aspect.
 			height *= mockLength/width;
@@ -188,8 +188,8 @@ public class ShopCoinScreenController : MonoBehaviour
 			// Coin icon
 			size = GetTextureSize(TextureType.coin);
 			
-			width = size.x*scaleTimer;
-			height = size.y*scaleTimer;
+			width = size.x*scaleFactor;
+			height = size.y*scaleFactor;
 			
 			x = moneyLayoutRect.x + width*0.5f;
 			y = moneyLayoutRect.y + moneyLayoutRect.height*0.5f - height*0.5f;
@@ -199,8 +199,8 @@ public class ShopCoinScreenController : MonoBehaviour
 			// button inside
 			size = GetTextureSize(TextureType.money_button);
 			
-			width = size.x*scaleTimer;
-			height = size.y*scaleTimer;
+			width = size.x*scaleFactor;
+			height = size.y*scaleFactor;
 			
 			// Button x is a fixed 65% of the screen width, not relative to the row; y is set per
 			// row while drawing.
@@ -245,14 +245,14 @@ public class ShopCoinScreenController : MonoBehaviour
 		labelStyle.hover.background = null;
 		labelStyle.active.background = null;
 		labelStyle.normal.background = null;
-		labelStyle.fontSize = Mathf.FloorToInt(32f * scaleTimer);
+		labelStyle.fontSize = Mathf.FloorToInt(32f * scaleFactor);
 		
 		GUI.Label(titleRect, PlayerPrefs.GetInt(KeyNames.SUM_COIN).ToString(), labelStyle);
 		
 		// coin packs
 		labelStyle.font = Resources.Load("Font/sharkformalfunnyness") as Font;
 		labelStyle.alignment = TextAnchor.MiddleCenter;
-		labelStyle.fontSize = Mathf.FloorToInt(22f * scaleTimer);
+		labelStyle.fontSize = Mathf.FloorToInt(22f * scaleFactor);
 		// This local shadows the field first and only tracks whether the row is the first one.
 		bool first = true;
 		

@@ -16,7 +16,7 @@ public class ShopDiamondScreenController : MonoBehaviour
 	public Texture2D[] blankButton;
 	
 	private GameState.ResolutionType screenDPI;
-	private float scaleTimer = 1f;
+	private float scaleFactor = 1f;
 	/// <summary>
 	/// Adds sizes for the not-enough-coin dialog parts to the shared layout sizes.
 	/// </summary>
@@ -60,7 +60,7 @@ public class ShopDiamondScreenController : MonoBehaviour
 	private void Start()
 	{
 		screenDPI = GameState.GetResolutionType();
-		scaleTimer = GameState.getScaleTimer(screenDPI);
+		scaleFactor = GameState.getScaleFactor(screenDPI);
 	}
 	
 	private Vector2 GetTextureSize( TextureType textureType )
@@ -124,8 +124,8 @@ public class ShopDiamondScreenController : MonoBehaviour
 			// Back button
 			Vector2 size = GetTextureSize(TextureType.back);
 			
-			float width = size.x*scaleTimer;
-			float height = size.y*scaleTimer;
+			float width = size.x*scaleFactor;
+			float height = size.y*scaleFactor;
 			
 			float x = xOffset + Screen.width*backRatio.x*0.5f - width*0.5f;
 			float y = yOffset + Screen.height*backRatio.y*0.5f - height*0.5f;
@@ -135,8 +135,8 @@ public class ShopDiamondScreenController : MonoBehaviour
 			// Diamond Icon
 			size = GetTextureSize(TextureType.diamond);
 			
-			width = size.x*scaleTimer;
-			height = size.y*scaleTimer;
+			width = size.x*scaleFactor;
+			height = size.y*scaleFactor;
 			
 			x = xOffset + Screen.width*backRatio.x + (width*0.1f);
 			y = yOffset + Screen.height*backRatio.y*0.5f - height*0.5f;
@@ -156,8 +156,8 @@ public class ShopDiamondScreenController : MonoBehaviour
 			// Coin Icon
 			size = GetTextureSize(TextureType.coin);
 			
-			width = size.x*scaleTimer;
-			height = size.y*scaleTimer;
+			width = size.x*scaleFactor;
+			height = size.y*scaleFactor;
 			
 			// The coin icon starts at the midpoint of the title strip.
 			x = xOffset + Screen.width*backRatio.x + Screen.width*titleRatio.x*0.5f + (width*0.1f);
@@ -192,8 +192,8 @@ public class ShopDiamondScreenController : MonoBehaviour
 			float mockLength = bodySize.x*(1.0f-diamondLayoutRatio*2.0f);
 			size = GetTextureSize(TextureType.diamond_layout);
 			
-			width = size.x*scaleTimer;
-			height = size.y*scaleTimer;
+			width = size.x*scaleFactor;
+			height = size.y*scaleFactor;
 			
 			height *= mockLength/width;
 			width = mockLength;
@@ -212,8 +212,8 @@ public class ShopDiamondScreenController : MonoBehaviour
 			// Diamond icon
 			size = GetTextureSize(TextureType.diamond);
 			
-			width = size.x*scaleTimer;
-			height = size.y*scaleTimer;
+			width = size.x*scaleFactor;
+			height = size.y*scaleFactor;
 			
 			x = diamondLayoutRect.x + width*0.5f;
 			y = diamondLayoutRect.y + diamondLayoutRect.height*0.5f - height*0.5f;
@@ -223,8 +223,8 @@ public class ShopDiamondScreenController : MonoBehaviour
 			// button inside
 			size = GetTextureSize(TextureType.coin_button);
 			
-			width = size.x*scaleTimer;
-			height = size.y*scaleTimer;
+			width = size.x*scaleFactor;
+			height = size.y*scaleFactor;
 			
 			x = Screen.width * 0.65f;
 			
@@ -264,7 +264,7 @@ public class ShopDiamondScreenController : MonoBehaviour
 		labelStyle.hover.background = null;
 		labelStyle.active.background = null;
 		labelStyle.normal.background = null;
-		labelStyle.fontSize = Mathf.FloorToInt(24f * scaleTimer);
+		labelStyle.fontSize = Mathf.FloorToInt(24f * scaleFactor);
 		
 		// Diamond and coin totals are read from PlayerPrefs every frame, so a purchase shows on
 		// the next repaint.
@@ -278,7 +278,7 @@ public class ShopDiamondScreenController : MonoBehaviour
 		
 		// diamond packs
 		labelStyle.font = Resources.Load("Font/sharkformalfunnyness") as Font;
-		labelStyle.fontSize = Mathf.FloorToInt(22f * scaleTimer);
+		labelStyle.fontSize = Mathf.FloorToInt(22f * scaleFactor);
 		bool first = true;
 		
 		Rect tempRect = diamondLayoutRect;
@@ -364,8 +364,8 @@ public class ShopDiamondScreenController : MonoBehaviour
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), dialogMask);
 			
 			Vector2 size = GetTextureSize(TextureType.dialogBox);
-			float dialogWidth = size.x*scaleTimer;
-			float dialogHeight = size.y*scaleTimer;
+			float dialogWidth = size.x*scaleFactor;
+			float dialogHeight = size.y*scaleFactor;
 			
 			// Keeps the dialog within 80% of the screen width, scaling the height to keep its
 			// 430:287 aspect.
@@ -384,8 +384,8 @@ public class ShopDiamondScreenController : MonoBehaviour
 			
 			// draw close button
 			size = GetTextureSize(TextureType.close);
-			float closeWidth = size.x*scaleTimer;
-			float closeHeight = size.y*scaleTimer;
+			float closeWidth = size.x*scaleFactor;
+			float closeHeight = size.y*scaleFactor;
 			
 			buttonStyle.hover.background = closeImage;
 			buttonStyle.active.background = closeImage;
@@ -406,7 +406,7 @@ public class ShopDiamondScreenController : MonoBehaviour
 			float titleHeight = dialogHeight*0.2f;
 			
 			labelStyle.normal.textColor = Color.black;
-			labelStyle.fontSize = Mathf.FloorToInt(30f * scaleTimer);
+			labelStyle.fontSize = Mathf.FloorToInt(30f * scaleFactor);
 			labelStyle.alignment = TextAnchor.UpperCenter;
 			labelStyle.hover.background = null;
 			labelStyle.active.background = null;
@@ -425,7 +425,7 @@ public class ShopDiamondScreenController : MonoBehaviour
 			labelStyle.active.background = null;
 			labelStyle.normal.background = null;
 			labelStyle.alignment = TextAnchor.UpperCenter;
-			labelStyle.fontSize = Mathf.FloorToInt(22f * scaleTimer);
+			labelStyle.fontSize = Mathf.FloorToInt(22f * scaleFactor);
 			labelStyle.wordWrap = true;
 			
 			GUI.Label(new Rect(titleX, titleY, titleWidth, titleHeight), dialogText, labelStyle);
@@ -433,8 +433,8 @@ public class ShopDiamondScreenController : MonoBehaviour
 			
 			// draw OK button
 			size = GetTextureSize(TextureType.ok);
-			float okWidth = size.x*scaleTimer;
-			float okHeight = size.y*scaleTimer;
+			float okWidth = size.x*scaleFactor;
+			float okHeight = size.y*scaleFactor;
 			
 			buttonStyle.hover.background = buttonOk[0];
 			buttonStyle.active.background = buttonOk[0];

@@ -33,7 +33,7 @@ public class ShopScreenController : MonoBehaviour {
 	}
 
 	private GameState.ResolutionType screenDPI;
-	private float scaleTimer = 1f;//size
+	private float scaleFactor = 1f;//size
 	
 	//background
 	public Texture2D bodyLayout;
@@ -125,11 +125,11 @@ public class ShopScreenController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		screenDPI = GameState.GetResolutionType();
-		scaleTimer = GameState.getScaleTimer(screenDPI);
+		scaleFactor = GameState.getScaleFactor(screenDPI);
 	}
 
 	/// <summary>
-	/// Design-space pixel sizes for each texture; callers multiply them by scaleTimer. Types
+	/// Design-space pixel sizes for each texture; callers multiply them by scaleFactor. Types
 	/// without a case here return Vector2.zero.
 	/// </summary>
 	private Vector2 GetTextureSize(TextureType textureType)
@@ -215,9 +215,9 @@ public class ShopScreenController : MonoBehaviour {
 			//	home
 			Vector2 textureSize = GetTextureSize(TextureType.home);
 			//width
-			setWidth = textureSize.x*scaleTimer;
+			setWidth = textureSize.x*scaleFactor;
 			//height
-			setHeight = textureSize.y*scaleTimer;
+			setHeight = textureSize.y*scaleFactor;
 			//x 
 			setX = xOffset+Screen.width*homeRatio.x*0.5f - setWidth*0.5f;
 			//y
@@ -256,9 +256,9 @@ public class ShopScreenController : MonoBehaviour {
 
 			textureSize = GetTextureSize(TextureType.coinDiamondLayout);
 			//width
-			float originWidth = textureSize.x*scaleTimer;
+			float originWidth = textureSize.x*scaleFactor;
 			//height
-			float originHeight = textureSize.y*scaleTimer;
+			float originHeight = textureSize.y*scaleFactor;
 			float coinDiamondHeight = originHeight;
 			//width
 			float newWidth = bodySize.x*(1-padding*2);
@@ -288,9 +288,9 @@ public class ShopScreenController : MonoBehaviour {
 			//icon coin
 			textureSize = GetTextureSize(TextureType.iconCoin);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			//x
 			setX = coinDiamondLayoutRect.x+originWidth*0.3f;
 			//y
@@ -309,9 +309,9 @@ public class ShopScreenController : MonoBehaviour {
 			//icon diamond
 			textureSize = GetTextureSize(TextureType.iconDiamond);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			//x
 			setX = coinDiamondLayoutRect.x+halfCoinWidth+originWidth*0.3f;
 			//y
@@ -328,9 +328,9 @@ public class ShopScreenController : MonoBehaviour {
 			//more coin button from shop scene
 			textureSize = GetTextureSize(TextureType.moreCoin);
 			//width
-			float moreButtonWidth = textureSize.x*scaleTimer;
+			float moreButtonWidth = textureSize.x*scaleFactor;
 			//height
-			float moreButtonHeight = textureSize.y*scaleTimer;
+			float moreButtonHeight = textureSize.y*scaleFactor;
 			float paddingWidth = 0.02f;
 			// A "more" button keeps its aspect ratio but is shrunk to fit its half of the panel
 			// minus a 2% margin on each side.
@@ -363,9 +363,9 @@ public class ShopScreenController : MonoBehaviour {
 			//red cape
 			textureSize = GetTextureSize(TextureType.boosterLayout);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			
 			newWidth = bodySize.x*(1-padding*2);			
 			newHeight = originHeight*newWidth/originWidth;
@@ -389,9 +389,9 @@ public class ShopScreenController : MonoBehaviour {
 			//icon red cape
 			textureSize = GetTextureSize(TextureType.iconRedCape);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			
 			setX = redCapeLayoutRect.x + redCapeLayoutRect.width*0.05f;
 			setY = redCapeLayoutRect.y + redCapeLayoutRect.height*0.5f - originHeight*0.5f;
@@ -400,9 +400,9 @@ public class ShopScreenController : MonoBehaviour {
 			//red cape quantity
 			textureSize = GetTextureSize(TextureType.boosterQuantity);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			
 			// The quantity badge overlaps the bottom-right corner of the power-up icon.
 			setX = iconRedCapeRect.x + iconRedCapeRect.width - originWidth*0.5f;
@@ -412,9 +412,9 @@ public class ShopScreenController : MonoBehaviour {
 			//button
 			textureSize = GetTextureSize(TextureType.coinButton);
 			//width
-			moreButtonWidth = textureSize.x*scaleTimer;
+			moreButtonWidth = textureSize.x*scaleFactor;
 			//height
-			moreButtonHeight = textureSize.y*scaleTimer;
+			moreButtonHeight = textureSize.y*scaleFactor;
 			
 			// The price button is right-aligned with a margin of 10% of its own width and centred
 			// vertically.
@@ -442,9 +442,9 @@ public class ShopScreenController : MonoBehaviour {
 			//timer
 			textureSize = GetTextureSize(TextureType.boosterLayout);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			
 			newWidth = bodySize.x*(1-padding*2);			
 			newHeight = originHeight*newWidth/originWidth;
@@ -466,9 +466,9 @@ public class ShopScreenController : MonoBehaviour {
 			//icon timer
 			textureSize = GetTextureSize(TextureType.iconTimer);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			
 			setX = timerLayoutRect.x + timerLayoutRect.width*0.05f;
 			setY = timerLayoutRect.y + timerLayoutRect.height*0.5f - originHeight*0.5f;
@@ -477,9 +477,9 @@ public class ShopScreenController : MonoBehaviour {
 			//timer quantity
 			textureSize = GetTextureSize(TextureType.boosterQuantity);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			
 			setX = iconTimerRect.x + iconTimerRect.width - originWidth*0.5f;
 			setY = iconTimerRect.y + iconTimerRect.height - originHeight*0.75f;
@@ -488,9 +488,9 @@ public class ShopScreenController : MonoBehaviour {
 			//button
 			textureSize = GetTextureSize(TextureType.coinButton);
 			//width
-			moreButtonWidth = textureSize.x*scaleTimer;
+			moreButtonWidth = textureSize.x*scaleFactor;
 			//height
-			moreButtonHeight = textureSize.y*scaleTimer;
+			moreButtonHeight = textureSize.y*scaleFactor;
 			
 			setX = timerLayoutRect.x + timerLayoutRect.width - moreButtonWidth*1.1f;
 			setY = timerLayoutRect.y + timerLayoutRect.height*0.5f - moreButtonHeight*0.5f;
@@ -516,9 +516,9 @@ public class ShopScreenController : MonoBehaviour {
 			//double score
 			textureSize = GetTextureSize(TextureType.boosterLayout);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			
 			newWidth = bodySize.x*(1-padding*2);			
 			newHeight = originHeight*newWidth/originWidth;
@@ -538,9 +538,9 @@ public class ShopScreenController : MonoBehaviour {
 			//icon double score
 			textureSize = GetTextureSize(TextureType.iconDoubleScore);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			
 			setX = doubleScoreLayoutRect.x + doubleScoreLayoutRect.width*0.05f;
 			setY = doubleScoreLayoutRect.y + doubleScoreLayoutRect.height*0.5f - originHeight*0.5f;
@@ -549,9 +549,9 @@ public class ShopScreenController : MonoBehaviour {
 			//double score quantity
 			textureSize = GetTextureSize(TextureType.boosterQuantity);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			
 			setX = iconDoubleScoreRect.x + iconDoubleScoreRect.width - originWidth*0.5f;
 			setY = iconDoubleScoreRect.y + iconDoubleScoreRect.height - originHeight*0.75f;
@@ -560,9 +560,9 @@ public class ShopScreenController : MonoBehaviour {
 			//button
 			textureSize = GetTextureSize(TextureType.coinButton);
 			//width
-			moreButtonWidth = textureSize.x*scaleTimer;
+			moreButtonWidth = textureSize.x*scaleFactor;
 			//height
-			moreButtonHeight = textureSize.y*scaleTimer;
+			moreButtonHeight = textureSize.y*scaleFactor;
 			
 			setX = doubleScoreLayoutRect.x + doubleScoreLayoutRect.width - moreButtonWidth*1.1f;
 			setY = doubleScoreLayoutRect.y + doubleScoreLayoutRect.height*0.5f - moreButtonHeight*0.5f;
@@ -582,9 +582,9 @@ public class ShopScreenController : MonoBehaviour {
 			//double coin
 			textureSize = GetTextureSize(TextureType.boosterLayout);
 			//width
-			originWidth = textureSize.x*scaleTimer;
+			originWidth = textureSize.x*scaleFactor;
 			//height
-			originHeight = textureSize.y*scaleTimer;
+			originHeight = textureSize.y*scaleFactor;
 			
 			newWidth = bodySize.x*(1-padding*2);			
 			newHeight = originHeight*newWidth/originWidth;
@@ -604,9 +604,9 @@ public class ShopScreenController : MonoBehaviour {
             //icon double coin
             textureSize = GetTextureSize(TextureType.iconDoubleCoin);
             //width
-            originWidth = textureSize.x * scaleTimer;
+            originWidth = textureSize.x * scaleFactor;
             //height
-            originHeight = textureSize.y * scaleTimer;
+            originHeight = textureSize.y * scaleFactor;
 
             setX = doubleCoinLayoutRect.x + doubleCoinLayoutRect.width * 0.05f;
             setY = doubleCoinLayoutRect.y + doubleCoinLayoutRect.height * 0.5f - originHeight * 0.5f;
@@ -615,9 +615,9 @@ public class ShopScreenController : MonoBehaviour {
             //double coin quantity
             textureSize = GetTextureSize(TextureType.boosterQuantity);
             //width
-            originWidth = textureSize.x * scaleTimer;
+            originWidth = textureSize.x * scaleFactor;
             //height
-            originHeight = textureSize.y * scaleTimer;
+            originHeight = textureSize.y * scaleFactor;
 
             setX = iconDoubleCoinRect.x + iconDoubleCoinRect.width - originWidth * 0.5f;
             setY = iconDoubleCoinRect.y + iconDoubleCoinRect.height - originHeight * 0.75f;
@@ -626,9 +626,9 @@ public class ShopScreenController : MonoBehaviour {
             //button
             textureSize = GetTextureSize(TextureType.coinButton);
             //width
-            moreButtonWidth = textureSize.x * scaleTimer;
+            moreButtonWidth = textureSize.x * scaleFactor;
             //height
-            moreButtonHeight = textureSize.y * scaleTimer;
+            moreButtonHeight = textureSize.y * scaleFactor;
 
             setX = doubleCoinLayoutRect.x + doubleCoinLayoutRect.width - moreButtonWidth * 1.1f;
             setY = doubleCoinLayoutRect.y + doubleCoinLayoutRect.height * 0.5f - moreButtonHeight * 0.5f;
@@ -674,16 +674,16 @@ public class ShopScreenController : MonoBehaviour {
 		titleStyle.hover.background = null;
 		titleStyle.active.background = null;
 		titleStyle.normal.background = null;
-        titleStyle.fontSize = Mathf.FloorToInt(36 * scaleTimer);
+        titleStyle.fontSize = Mathf.FloorToInt(36 * scaleFactor);
 		GUI.Label(titleRect,"SHOP",titleStyle);
 		GUI.DrawTexture(coinDiamondLayoutRect,coinDiamondLayout);
 		GUI.DrawTexture(iconCoinRect,iconCoin);
 		titleStyle.alignment = TextAnchor.MiddleLeft;
-		titleStyle.fontSize = Mathf.FloorToInt(24*scaleTimer);
+		titleStyle.fontSize = Mathf.FloorToInt(24*scaleFactor);
 		// Balances are read straight from PlayerPrefs each frame; a missing key shows 0.
 		GUI.Label(coinCountRect,PlayerPrefs.GetInt(KeyNames.SUM_COIN).ToString(),titleStyle);
 		GUI.DrawTexture(iconDiamondRect,iconDiamond);
-		titleStyle.fontSize = Mathf.FloorToInt(24*scaleTimer);
+		titleStyle.fontSize = Mathf.FloorToInt(24*scaleFactor);
 		GUI.Label(diamondCountRect,PlayerPrefs.GetInt(KeyNames.SUM_DIAMOND).ToString(),titleStyle);
 		//more button
 		GUIStyle moreButton = new GUIStyle();
@@ -697,7 +697,7 @@ public class ShopScreenController : MonoBehaviour {
 		moreButton.stretchWidth = true;
 
 
-		moreButton.fontSize = Mathf.FloorToInt(16*scaleTimer);
+		moreButton.fontSize = Mathf.FloorToInt(16*scaleFactor);
         // With the dialog open, the buttons are drawn disabled so the screen looks the same but
         // ignores input.
         if (showDialog)
@@ -726,14 +726,14 @@ public class ShopScreenController : MonoBehaviour {
 		if(PlayerPrefs.GetInt(KeyNames.COUNT_POWER_RED_CAPE) > 0)
 		{
 			titleStyle.normal.textColor = Color.white;
-			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleTimer);
+			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleFactor);
 			titleStyle.hover.background = boosterQuantity;
 			titleStyle.active.background = boosterQuantity;
 			titleStyle.normal.background = boosterQuantity;
 			GUI.Label(redCapeQuantityRect,PlayerPrefs.GetInt(KeyNames.COUNT_POWER_RED_CAPE).ToString(),titleStyle);
 		}
 		//desc
-		int descFont = Mathf.FloorToInt(18*scaleTimer);
+		int descFont = Mathf.FloorToInt(18*scaleFactor);
 		titleStyle.alignment = TextAnchor.MiddleCenter;
 		titleStyle.fontSize = descFont;
 		titleStyle.normal.textColor = Color.black;
@@ -759,9 +759,9 @@ public class ShopScreenController : MonoBehaviour {
 			//icon
 			Vector2 textureSize = GetTextureSize(TextureType.iconLock);
 			//width
-			float originWidth = textureSize.x*scaleTimer;
+			float originWidth = textureSize.x*scaleFactor;
 			//height
-			float originHeight = textureSize.y*scaleTimer;
+			float originHeight = textureSize.y*scaleFactor;
 			
 			float setX = redCapeLayoutRect.x + originWidth*0.3f;
 			float setY = redCapeLayoutRect.y + redCapeLayoutRect.height*0.5f - originHeight*0.5f;
@@ -793,7 +793,7 @@ public class ShopScreenController : MonoBehaviour {
 		GUI.DrawTexture(iconTimerRect,iconTimer);
 		if(PlayerPrefs.GetInt(KeyNames.COUNT_POWER_TIMER) > 0)
 		{
-			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleTimer);
+			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleFactor);
 			titleStyle.normal.textColor = Color.white;
 			titleStyle.hover.background = boosterQuantity;
 			titleStyle.active.background = boosterQuantity;
@@ -833,7 +833,7 @@ public class ShopScreenController : MonoBehaviour {
 		GUI.DrawTexture(iconDoubleScoreRect,iconDoubleScore);
 		if(PlayerPrefs.GetInt(KeyNames.COUNT_POWER_DOUBLE_SCORE) > 0)
 		{
-			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleTimer);
+			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleFactor);
 			titleStyle.normal.textColor = Color.white;
 			titleStyle.hover.background = boosterQuantity;
 			titleStyle.active.background = boosterQuantity;
@@ -871,7 +871,7 @@ public class ShopScreenController : MonoBehaviour {
 		GUI.DrawTexture(iconDoubleCoinRect,iconDoubleCoin);
 		if(PlayerPrefs.GetInt(KeyNames.COUNT_POWER_DOUBLE_COIN) > 0)
 		{
-			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleTimer);
+			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleFactor);
 			titleStyle.normal.textColor = Color.white;
 			titleStyle.hover.background = boosterQuantity;
 			titleStyle.active.background = boosterQuantity;
@@ -903,9 +903,9 @@ public class ShopScreenController : MonoBehaviour {
 			//icon
 			Vector2 textureSize = GetTextureSize(TextureType.iconLock);
 			//width
-			float originWidth = textureSize.x*scaleTimer;
+			float originWidth = textureSize.x*scaleFactor;
 			//height
-			float originHeight = textureSize.y*scaleTimer;
+			float originHeight = textureSize.y*scaleFactor;
 			
 			float setX = doubleCoinLayoutRect.x + originWidth*0.3f;
 			float setY = doubleCoinLayoutRect.y + doubleCoinLayoutRect.height*0.5f - originHeight*0.5f;
@@ -938,8 +938,8 @@ public class ShopScreenController : MonoBehaviour {
 			// The full-screen mask is drawn after everything else so the dialog appears on top.
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),dialogMask);
             Vector2 temp = GetTextureSize(TextureType.dialogBox);
-            float newWidth = temp.x * scaleTimer;
-            float newHeight = temp.y * scaleTimer;
+            float newWidth = temp.x * scaleFactor;
+            float newHeight = temp.y * scaleFactor;
             // The dialog keeps its aspect ratio but is no wider than 80% of the screen, and is
             // centred slightly above the middle, at 40% of the height.
             if (newWidth > Screen.width * 0.8f)
@@ -953,8 +953,8 @@ public class ShopScreenController : MonoBehaviour {
             GUI.DrawTexture(new Rect(setX,setY,newWidth,newHeight), dialogBox);
 
             temp = GetTextureSize(TextureType.close);
-            float closeWidth = temp.x * scaleTimer;
-            float closeHeight = temp.y * scaleTimer;
+            float closeWidth = temp.x * scaleFactor;
+            float closeHeight = temp.y * scaleFactor;
             moreButton.hover.background = closeImage;
             moreButton.active.background = closeImage;
             moreButton.normal.background = closeImage;
@@ -973,7 +973,7 @@ public class ShopScreenController : MonoBehaviour {
             float labelWidth = newWidth;
             float labelHeight = newHeight * 0.2f;
             titleStyle.normal.textColor = Color.black;
-            titleStyle.fontSize = Mathf.FloorToInt(30 * scaleTimer);
+            titleStyle.fontSize = Mathf.FloorToInt(30 * scaleFactor);
             titleStyle.alignment = TextAnchor.UpperCenter;
             titleStyle.hover.background = null;
             titleStyle.active.background = null;
@@ -990,13 +990,13 @@ public class ShopScreenController : MonoBehaviour {
             titleStyle.active.background = null;
             titleStyle.normal.background = null;
             titleStyle.alignment = TextAnchor.UpperCenter;
-            titleStyle.fontSize = Mathf.FloorToInt(22 * scaleTimer);
+            titleStyle.fontSize = Mathf.FloorToInt(22 * scaleFactor);
             titleStyle.wordWrap = true;
             GUI.Label(new Rect(positionX, positionY, labelWidth, labelHeight), this.dialogText, titleStyle);
 
             temp = GetTextureSize(TextureType.ok);
-            float buttonOkWidth = temp.x * scaleTimer;
-            float buttonOkHeight = temp.y * scaleTimer;
+            float buttonOkWidth = temp.x * scaleFactor;
+            float buttonOkHeight = temp.y * scaleFactor;
             moreButton.hover.background = buttonOk[0];
             moreButton.active.background = buttonOk[0];
             moreButton.normal.background = buttonOk[1];

@@ -39,7 +39,7 @@ public class SceneryTests
 		Play.Load("scene-1");
 		Engine.Step();
 		Rect pause = Play.All<PauseButtonController>().Single().guiTexture.pixelInset;
-		float down = GameState.getScaleDownTimer(GameState.GetResolutionType());
+		float down = GameState.getScaleDownFactor(GameState.GetResolutionType());
 		Assert.Equal(new[] { Screen.width - 128 / down, 8f, 128 / down }, new[] { pause.x, pause.y, pause.width });
 
 		Rect coin = Play.All<GUIElementPLacementController>().Single().guiTexture.pixelInset;
