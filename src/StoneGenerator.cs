@@ -36,7 +36,7 @@ public class StoneGenerator : MonoBehaviour {
 	float stoneHeightTrap;
 
 	float speedVar = 0.005f;
-	float currentSpeed = 0.02f;
+	float currentSpeed = GameSetting.SPEED_LEVEL_1;
 	float maxSpeed = 0.065f;
 
 	List<GameObject> allObjects;
@@ -65,15 +65,14 @@ public class StoneGenerator : MonoBehaviour {
 	    Vector3 camPos = cam.transform.position;
 		// Aspect times orthographic size gives half the visible width, so xMin and xMax are the
 		// left and right screen edges.
-		float height = cam.aspect * cam.orthographicSize;
+		float width = cam.aspect * cam.orthographicSize;
 
-		xMax = camPos.x + height;
-		xMin = camPos.x - height;
+		xMax = camPos.x + width;
+		xMin = camPos.x - width;
 
-		// idx stays 0, so the opening stones are all normal.
+		// The opening stones are all normal.
 		for (int n = 0; n < first.Length; n++) {
-			int idx = 0;
-			first[n] = stones[idx];
+			first[n] = stones[0];
 		}
 	}
 
@@ -265,8 +264,8 @@ public class StoneGenerator : MonoBehaviour {
 			case TOLEFT:
 				lastDirection = MIDDLE; break;
 			case MIDDLE:
-				int[] rDir = new int[] { TOLEFT, TORIGHT };
-				lastDirection = rDir[Random.Range(0, 2)]; break;
+				int[] sides = new int[] { TOLEFT, TORIGHT };
+				lastDirection = sides[Random.Range(0, 2)]; break;
 			case TORIGHT:
 				lastDirection = MIDDLE; break;
 		}
@@ -374,16 +373,16 @@ public class StoneGenerator : MonoBehaviour {
 				int idxCombi = Random.Range(0, allStoneCombi.Length);
 				string[] combi = allStoneCombi[idxCombi];
 				for (int x = 0; x < combi.Length; x++) {
-					string[] rs = GameState.SplitString(combi[x], ':');
-					if (rs != null && rs.Length >= 2) {
-						string t = rs[0];
-						int coinValue = GameState.StringToInt(rs[1]);
+					string[] parts = GameState.SplitString(combi[x], ':');
+					if (parts != null && parts.Length >= 2) {
+						string kind = parts[0];
+						int coinValue = GameState.StringToInt(parts[1]);
 
-						if (t.Contains("fragile")) {
+						if (kind.Contains("fragile")) {
 							ArrangeStone(StoneType.fragile, coinValue);
-						} else if (t.Contains("moving")) {
+						} else if (kind.Contains("moving")) {
 							ArrangeStone(StoneType.moving, coinValue);
-						} else if (t.Contains("trap")) {
+						} else if (kind.Contains("trap")) {
 							ArrangeStone(StoneType.trap, coinValue);
 						} else {
 							ArrangeStone(StoneType.normal, coinValue);
@@ -396,29 +395,29 @@ public class StoneGenerator : MonoBehaviour {
 		// Speed level 
 		if (!this.isRevive) {
 			if (gameHeight < 200) {
-				if (CameraScrollContinuously.GetCameraSpeed() != 0.02f) {
+				if (CameraScrollContinuously.GetCameraSpeed() != GameSetting.SPEED_LEVEL_1) {
 					Debug.Log("Set speed level 1111111");
-					CameraScrollContinuously.SetCameraSpeed(0.02f);
+					CameraScrollContinuously.SetCameraSpeed(GameSetting.SPEED_LEVEL_1);
 				}
 			} else if (gameHeight < 400) {
-				if (CameraScrollContinuously.GetCameraSpeed() != 0.03f) {
+				if (CameraScrollContinuously.GetCameraSpeed() != GameSetting.SPEED_LEVEL_2) {
 					Debug.Log("Set speed level 2222222");
-					CameraScrollContinuously.SetCameraSpeed(0.03f);
+					CameraScrollContinuously.SetCameraSpeed(GameSetting.SPEED_LEVEL_2);
 				}
 			} else if (gameHeight < 500) {
-				if (CameraScrollContinuously.GetCameraSpeed() != 0.04f) {
+				if (CameraScrollContinuously.GetCameraSpeed() != GameSetting.SPEED_LEVEL_3) {
 					Debug.Log("Set speed level 3333333");
-					CameraScrollContinuously.SetCameraSpeed(0.04f);
+					CameraScrollContinuously.SetCameraSpeed(GameSetting.SPEED_LEVEL_3);
 				}
 			} else if (gameHeight < 600) {
-				if (CameraScrollContinuously.GetCameraSpeed() != 0.05f) {
+				if (CameraScrollContinuously.GetCameraSpeed() != GameSetting.SPEED_LEVEL_4) {
 					Debug.Log("Set speed level 4444444");
-					CameraScrollContinuously.SetCameraSpeed(0.05f);
+					CameraScrollContinuously.SetCameraSpeed(GameSetting.SPEED_LEVEL_4);
 				}
 			} else {
-				if (CameraScrollContinuously.GetCameraSpeed() != 0.06f) {
+				if (CameraScrollContinuously.GetCameraSpeed() != GameSetting.SPEED_LEVEL_5) {
 					Debug.Log("Set speed level 55555555");
-					CameraScrollContinuously.SetCameraSpeed(0.06f);
+					CameraScrollContinuously.SetCameraSpeed(GameSetting.SPEED_LEVEL_5);
 				}
 			}
 		}
@@ -427,57 +426,57 @@ public class StoneGenerator : MonoBehaviour {
 			// After a revive, speed rises one step each time the climb since the revive passes
 			// another 50 units. Revive mode ends once the speed reaches the level its height band
 			// allows.
-			if (gameHeight - startReviveAt > ccount * 50) {
-				ccount++;
+			if (gameHeight - startReviveAt > reviveSpeedSteps * 50) {
+				reviveSpeedSteps++;
 				Debug.Log("EVERY 50!!");
 				float newSpeed = CameraScrollContinuously.GetCameraSpeed();
 				Debug.Log("Current speed is " + newSpeed);
 				// Exact float compares work here because the speeds are only ever set from these
-				// same literals.
-				if (newSpeed == 0.02f) {
-					newSpeed = 0.03f;
-				} else if (newSpeed == 0.03f) {
-					newSpeed = 0.04f;
-				} else if (newSpeed == 0.04f) {
-					newSpeed = 0.05f;
-				} else if (newSpeed == 0.05f) {
-					newSpeed = 0.06f;
+				// same constants.
+				if (newSpeed == GameSetting.SPEED_LEVEL_1) {
+					newSpeed = GameSetting.SPEED_LEVEL_2;
+				} else if (newSpeed == GameSetting.SPEED_LEVEL_2) {
+					newSpeed = GameSetting.SPEED_LEVEL_3;
+				} else if (newSpeed == GameSetting.SPEED_LEVEL_3) {
+					newSpeed = GameSetting.SPEED_LEVEL_4;
+				} else if (newSpeed == GameSetting.SPEED_LEVEL_4) {
+					newSpeed = GameSetting.SPEED_LEVEL_5;
 				}
 				Debug.Log("newSpeed is " + newSpeed);
 				if (gameHeight < 200) {
 					Debug.Log("gameHeight < 200");
-					if (newSpeed >= 0.02f) {
+					if (newSpeed >= GameSetting.SPEED_LEVEL_1) {
 						// turn off speed tem mode
 						this.isRevive = false;
-						newSpeed = 0.02f;
+						newSpeed = GameSetting.SPEED_LEVEL_1;
 						Debug.Log("newSpeed >= GameSetting.SPEED_LEVEL_1");
 					}
 				} else if (gameHeight < 400) {
 					Debug.Log("gameHeight < 400");
-					if (newSpeed >= 0.03f) {
+					if (newSpeed >= GameSetting.SPEED_LEVEL_2) {
 						this.isRevive = false;
-						newSpeed = 0.03f;
+						newSpeed = GameSetting.SPEED_LEVEL_2;
 						Debug.Log("newSpeed >= GameSetting.SPEED_LEVEL_2");
 					}
 				} else if (gameHeight < 500) {
 					Debug.Log("gameHeight < 500");
-					if (newSpeed >= 0.04f) {
+					if (newSpeed >= GameSetting.SPEED_LEVEL_3) {
 						this.isRevive = false;
-						newSpeed = 0.04f;
+						newSpeed = GameSetting.SPEED_LEVEL_3;
 						Debug.Log("newSpeed >= GameSetting.SPEED_LEVEL_3");
 					}
 				} else if (gameHeight < 600) {
 					Debug.Log("gameHeight < 600");
-					if (newSpeed >= 0.05f) {
+					if (newSpeed >= GameSetting.SPEED_LEVEL_4) {
 						this.isRevive = false;
-						newSpeed = 0.05f;
+						newSpeed = GameSetting.SPEED_LEVEL_4;
 						Debug.Log("newSpeed >= GameSetting.SPEED_LEVEL_4");
 					}
 				} else {
 					Debug.Log("gameHeight ELSE");
-					if (newSpeed >= 0.06f) {
+					if (newSpeed >= GameSetting.SPEED_LEVEL_5) {
 						this.isRevive = false;
-						newSpeed = 0.06f;
+						newSpeed = GameSetting.SPEED_LEVEL_5;
 						Debug.Log("newSpeed >= GameSetting.SPEED_LEVEL_5");
 					}
 				}
@@ -489,7 +488,7 @@ public class StoneGenerator : MonoBehaviour {
 	/// <summary>
 	/// This counts the 50-unit steps since the last revive; RearrangeAllStones resets it.
 	/// </summary>
-	int ccount = 1;
+	int reviveSpeedSteps = 1;
 
 	/// <summary>
 	/// Hides every tracked object and rebuilds firstStoneCount stones from firstStonePosition. It
@@ -499,7 +498,7 @@ public class StoneGenerator : MonoBehaviour {
 		Debug.Log("RearrangeAllStones : firstStonePosition is " + firstStonePosition);
 		this.startReviveAt = GameState.GetGameHeight();
 		this.isRevive = true;
-		this.ccount = 1;
+		this.reviveSpeedSteps = 1;
 
 		SetFallingStoneBecameInvisible();
 
@@ -511,11 +510,10 @@ public class StoneGenerator : MonoBehaviour {
 		allObjects = new List<GameObject>();
 
 		lastPosition = firstStonePosition;
-		Vector3 vr = Vector3.zero;
+		Vector3 landingPosition = Vector3.zero;
 
-		int count = firstStoneCount;
 		int gameHeight = GameState.GetGameHeight();
-		for (int i = 0; i < count; i++) {
+		for (int i = 0; i < firstStoneCount; i++) {
 			int idx = 0;
 			// The first stone after a revive is always normal, so the robot lands on a plain
 			// stone.
@@ -538,24 +536,24 @@ public class StoneGenerator : MonoBehaviour {
 				}
 			}
 			ArrangeStone(newType);
-			// Only the first stone sets vr. That stone's top edge becomes the robot's landing
-			// point.
-			if (vr == Vector3.zero) {
-				vr = lastPosition;
+			// Only the first stone sets landingPosition: that stone's top edge, where the robot
+			// lands.
+			if (landingPosition == Vector3.zero) {
+				landingPosition = lastPosition;
 				switch (newType) {
 					case StoneType.normal:
-						vr.y += stoneHeightNormal; break;
+						landingPosition.y += stoneHeightNormal; break;
 					case StoneType.fragile:
-						vr.y += stoneHeightFragile; break;
+						landingPosition.y += stoneHeightFragile; break;
 					case StoneType.moving:
-						vr.y += stoneHeightMoving; break;
+						landingPosition.y += stoneHeightMoving; break;
 					case StoneType.trap:
-						vr.y += stoneHeightTrap; break;
+						landingPosition.y += stoneHeightTrap; break;
 				}
 			}
 		}
 
-		Debug.Log("GoHere is " + vr);
-		RobotController.current.SendMessage("GoHere", vr);
+		Debug.Log("GoHere is " + landingPosition);
+		RobotController.current.SendMessage("GoHere", landingPosition);
 	}
 }
