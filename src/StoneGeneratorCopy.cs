@@ -50,7 +50,7 @@ public class StoneGeneratorCopy : MonoBehaviour
 	public static StoneGeneratorCopy current;
 	
 	float speedVar = 0.005f;
-	float currentSpeed = 0.02f;
+	float currentSpeed = GameSetting.SPEED_LEVEL_1;
 	float maxSpeed = 0.065f;
 	
 	float lastTimeArrangeFallingStone = 0f;
@@ -69,9 +69,9 @@ public class StoneGeneratorCopy : MonoBehaviour
 		
 		current = this;
 		
-		Camera cCamera = Camera.main;
-		Vector3 position = cCamera.transform.position;
-		float width = cCamera.aspect * cCamera.orthographicSize;
+		Camera cam = Camera.main;
+		Vector3 position = cam.transform.position;
+		float width = cam.aspect * cam.orthographicSize;
 
 		// The half-width of an orthographic view is aspect times orthographicSize; with aspect
 		// 0.5625 and size 5, the edges sit 2.8125 either side of the camera.
@@ -251,11 +251,11 @@ public class StoneGeneratorCopy : MonoBehaviour
 			
 			AddObjectToList(stoneFalling);
 			
-			Camera cCamera = Camera.main;
+			Camera cam = Camera.main;
 		
 			// The stone spawns 10 units above the camera so the danger warning shows before it
 			// falls into view.
-			lastFallingStoneY = cCamera.transform.position.y + 10;
+			lastFallingStoneY = cam.transform.position.y + 10;
 		
 			// This leaves 10% of the view width empty at each edge; with a view 5.625 wide, the
 			// stone lands between xMin+0.5625 and xMax-0.5625.
@@ -354,8 +354,8 @@ public class StoneGeneratorCopy : MonoBehaviour
 				lastDirection = MIDDLE;
 				break;
 			case MIDDLE:
-				int[] random = {1, 3};
-				lastDirection = random[UnityEngine.Random.Range(0, 2)];
+				int[] sides = {TOLEFT, TORIGHT};
+				lastDirection = sides[UnityEngine.Random.Range(0, 2)];
 				break;
 			case TORIGHT:
 				lastDirection = MIDDLE;
@@ -364,22 +364,22 @@ public class StoneGeneratorCopy : MonoBehaviour
 			
 		switch(lastDirection){
 			case TOLEFT:
-				float el1 = xMin + stoneWidth/2;
-				position.x = UnityEngine.Random.Range(el1, lastPosition.x - stoneWidth * gapSide);
+				float leftPosition = xMin + stoneWidth/2;
+				position.x = UnityEngine.Random.Range(leftPosition, lastPosition.x - stoneWidth * gapSide);
 				// When the last stone is closer than gapSide widths to the edge, the random range
 				// has no room, and the clamp keeps the stone inside the screen edge.
-				if(position.x < el1){
-					position.x = el1;
+				if(position.x < leftPosition){
+					position.x = leftPosition;
 				}
 				break;
 			case MIDDLE:
 				position.x = 0;
 				break;
 			case TORIGHT:
-				float el2 = xMax - stoneWidth/2;
-				position.x = UnityEngine.Random.Range(lastPosition.x + stoneWidth * gapSide, el2);
-				if(position.x > el2){
-					position.x = el2;
+				float rightPosition = xMax - stoneWidth/2;
+				position.x = UnityEngine.Random.Range(lastPosition.x + stoneWidth * gapSide, rightPosition);
+				if(position.x > rightPosition){
+					position.x = rightPosition;
 				}
 				break;
 		}
