@@ -804,9 +804,9 @@ public class SelectBoosterScene : MonoBehaviour {
                 // Shrinks the extra image to 90 percent of the dialog width while keeping its
                 // aspect ratio, e.g. 555x184 into a 300-wide dialog becomes 270 x about 89.5.
                 if(buttonWidth > dialogWidth * 0.9f) {
-                    float scaleLess = dialogWidth * 0.9f;
-                    buttonHeight *= scaleLess / buttonWidth;
-                    buttonWidth = scaleLess;
+                    float maxWidth = dialogWidth * 0.9f;
+                    buttonHeight *= maxWidth / buttonWidth;
+                    buttonWidth = maxWidth;
                 }
 				buttonX = Screen.width * 0.5f - buttonWidth * 0.5f;
 				buttonY = dialogY + dialogHeight * 0.4f;

@@ -149,7 +149,7 @@ public class ShopCoinScreenController : MonoBehaviour
 			itemList = GameSetting.GetCoinItemList();
 			
 			// money Layout
-			float topOffset = 0f;
+			float maxRowHeight = 0f;
 			float moneyLayoutRatio = 0.05f;
 			float spacing = 0.01f;
 			float length = bodySize.y*0.88f;
@@ -158,26 +158,26 @@ public class ShopCoinScreenController : MonoBehaviour
 			length -= Screen.height*spacing*(itemList.Count+2);
 			if( itemList.Count > 0 )
 			{
-				// With no items topOffset stays 0, and the row height below clamps to 0.
-				topOffset = length/itemList.Count;
+				// With no items maxRowHeight stays 0, and the row height below clamps to 0.
+				maxRowHeight = length/itemList.Count;
 			}
 			
-			float mockLength = bodySize.x*(1.0f-moneyLayoutRatio*2.0f);
+			float rowWidth = bodySize.x*(1.0f-moneyLayoutRatio*2.0f);
 			size = GetTextureSize(TextureType.money_layout);
 			
 			width = size.x*scaleFactor;
 			height = size.y*scaleFactor;
 			
 			// Stretches the row texture to 90% of the body width while keeping its 290:70 aspect.
-			height *= mockLength/width;
-			width = mockLength;
+			height *= rowWidth/width;
+			width = rowWidth;
 			
 			// If the rows would overflow the body, shrink width and height together so the aspect
 			// still holds.
-			if( height > topOffset )
+			if( height > maxRowHeight )
 			{
-				width *= topOffset/height;
-				height = topOffset;
+				width *= maxRowHeight/height;
+				height = maxRowHeight;
 			}
 			
 			x = xOffset + (bodySize.x-width)*0.5f;
@@ -253,10 +253,9 @@ public class ShopCoinScreenController : MonoBehaviour
 		labelStyle.font = Resources.Load("Font/sharkformalfunnyness") as Font;
 		labelStyle.alignment = TextAnchor.MiddleCenter;
 		labelStyle.fontSize = Mathf.FloorToInt(22f * scaleFactor);
-		// This local shadows the field first and only tracks whether the row is the first one.
-		bool first = true;
+		bool firstRow = true;
 		
-		Rect tempRect = moneyLayoutRect;
+		Rect rowRect = moneyLayoutRect;
 		// Every entry must be a Dictionary<string,object> with title, value, price and id boxed as
 		// string, int, float and string. Any other type throws InvalidCastException while drawing.
 		foreach(Dictionary<string,object> item in itemList)
@@ -266,26 +265,26 @@ public class ShopCoinScreenController : MonoBehaviour
 			float price = (float)item["price"];
 			string id = (string)item["id"];
 			
-			if( first )
+			if( firstRow )
 			{
-				first = false;
+				firstRow = false;
 			}
 			else
 			{
 				// Each later row sits one row height plus a 1% screen gap below the previous one.
-				tempRect.y = tempRect.y  + tempRect.height + Screen.height*0.01f;
+				rowRect.y = rowRect.y  + rowRect.height + Screen.height*0.01f;
 			}
 			
-			GUI.DrawTexture(tempRect, moneyLayout);
+			GUI.DrawTexture(rowRect, moneyLayout);
 			
-			iconCoinRect.y = tempRect.y + tempRect.height*0.5f - iconCoinRect.height*0.5f;
+			iconCoinRect.y = rowRect.y + rowRect.height*0.5f - iconCoinRect.height*0.5f;
 			GUI.DrawTexture(iconCoinRect, coin);
 			
-			labelInsideRect.y = tempRect.y + tempRect.height*0.5f;
+			labelInsideRect.y = rowRect.y + rowRect.height*0.5f;
 			labelStyle.alignment = TextAnchor.MiddleLeft;
 			GUI.Label(labelInsideRect, title, labelStyle);
 			
-			buttonInsideRect.y = tempRect.y + tempRect.height*0.5f - buttonInsideRect.height*0.5f;
+			buttonInsideRect.y = rowRect.y + rowRect.height*0.5f - buttonInsideRect.height*0.5f;
 			
 			buttonStyle.alignment = TextAnchor.MiddleCenter;
 			buttonStyle.hover.background = moneyButton[1];

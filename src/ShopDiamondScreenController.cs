@@ -177,7 +177,7 @@ public class ShopDiamondScreenController : MonoBehaviour
 			itemList = GameSetting.GetDiamondItemList();
 			
 			// diamond Layout
-			float topOffset = 0f;
+			float maxRowHeight = 0f;
 			float diamondLayoutRatio = 0.05f;
 			float spacing = 0.01f;
 			float length = bodySize.y*0.88f;
@@ -186,22 +186,22 @@ public class ShopDiamondScreenController : MonoBehaviour
 			length -= Screen.height*spacing*(itemList.Count+2);
 			if( itemList.Count > 0 )
 			{
-				topOffset = length/itemList.Count;
+				maxRowHeight = length/itemList.Count;
 			}
 			
-			float mockLength = bodySize.x*(1.0f-diamondLayoutRatio*2.0f);
+			float rowWidth = bodySize.x*(1.0f-diamondLayoutRatio*2.0f);
 			size = GetTextureSize(TextureType.diamond_layout);
 			
 			width = size.x*scaleFactor;
 			height = size.y*scaleFactor;
 			
-			height *= mockLength/width;
-			width = mockLength;
+			height *= rowWidth/width;
+			width = rowWidth;
 			
-			if( height > topOffset )
+			if( height > maxRowHeight )
 			{
-				width *= topOffset/height;
-				height = topOffset;
+				width *= maxRowHeight/height;
+				height = maxRowHeight;
 			}
 			
 			x = xOffset + (bodySize.x-width)*0.5f;
@@ -279,9 +279,9 @@ public class ShopDiamondScreenController : MonoBehaviour
 		// diamond packs
 		labelStyle.font = Resources.Load("Font/sharkformalfunnyness") as Font;
 		labelStyle.fontSize = Mathf.FloorToInt(22f * scaleFactor);
-		bool first = true;
+		bool firstRow = true;
 		
-		Rect tempRect = diamondLayoutRect;
+		Rect rowRect = diamondLayoutRect;
 		foreach(Dictionary<string,object> item in itemList)
 		{
 			string title = (string) item["title"];
@@ -290,25 +290,25 @@ public class ShopDiamondScreenController : MonoBehaviour
 			int type = (int)item["type"];
 			float price = (float)item["price"];
 			
-			if( first )
+			if( firstRow )
 			{
-				first = false;
+				firstRow = false;
 			}
 			else
 			{
-				tempRect.y = tempRect.y  + tempRect.height + Screen.height*0.01f;
+				rowRect.y = rowRect.y  + rowRect.height + Screen.height*0.01f;
 			}
 			
-			GUI.DrawTexture(tempRect, diamondLayout);
+			GUI.DrawTexture(rowRect, diamondLayout);
 			
-			iconDiamondRect.y = tempRect.y + tempRect.height*0.5f - iconDiamondRect.height*0.5f;
+			iconDiamondRect.y = rowRect.y + rowRect.height*0.5f - iconDiamondRect.height*0.5f;
 			GUI.DrawTexture(iconDiamondRect, diamond);
 			
-			labelInsideRect.y = tempRect.y + tempRect.height*0.5f;
+			labelInsideRect.y = rowRect.y + rowRect.height*0.5f;
 			labelStyle.alignment = TextAnchor.MiddleLeft;
 			GUI.Label(labelInsideRect, title, labelStyle);
 			
-			buttonInsideRect.y = tempRect.y + tempRect.height*0.5f - buttonInsideRect.height*0.5f;
+			buttonInsideRect.y = rowRect.y + rowRect.height*0.5f - buttonInsideRect.height*0.5f;
 			
 			buttonStyle.alignment = TextAnchor.MiddleCenter;
 			GUI.enabled = !showDialog;

@@ -244,13 +244,13 @@ public class ShopScreenController : MonoBehaviour {
 			float padding = 0.05f;
 			float paddingYRatio = 0.01f;
 			// Vertical budget: 88% of the body height, minus six 1% screen gaps, shared by one
-			// panel and four booster rows, so layoutWidth is the panel height and
-			// boosterLayoutWidth a row height. On a 1048-pixel screen: 983*0.88 = 865, minus 63 =
+			// panel and four booster rows: layoutHeight for the panel and boosterLayoutHeight for
+			// each row. On a 1048-pixel screen: 983*0.88 = 865, minus 63 =
 			// 802, /3.8 = about 211 for the panel and 148 for each row.
 			float space = bodySize.y*0.88f;
 			space -= (Screen.height*paddingYRatio*6);
-			float layoutWidth = space/(1f+boosterRatio*4f);
-			float boosterLayoutWidth = boosterRatio*layoutWidth;
+			float layoutHeight = space/(1f+boosterRatio*4f);
+			float boosterLayoutHeight = boosterRatio*layoutHeight;
 
 			
 
@@ -267,10 +267,10 @@ public class ShopScreenController : MonoBehaviour {
 			
 			originWidth = newWidth;
 			
-			if(newHeight > layoutWidth)
+			if(newHeight > layoutHeight)
 			{
-				originWidth = originWidth*(layoutWidth/newHeight);
-				newHeight = layoutWidth;
+				originWidth = originWidth*(layoutHeight/newHeight);
+				newHeight = layoutHeight;
 			}
 			// coinDiamondHeight keeps the final panel height; the booster rows are stacked below
 			// it.
@@ -373,11 +373,11 @@ public class ShopScreenController : MonoBehaviour {
 			originWidth = newWidth;
 			
 			// Each booster row is fitted like the panel: 90% of body width, then capped to
-			// boosterLayoutWidth in height.
-			if(newHeight > boosterLayoutWidth)
+			// boosterLayoutHeight in height.
+			if(newHeight > boosterLayoutHeight)
 			{
-				originWidth = originWidth*(boosterLayoutWidth/newHeight);
-				newHeight = boosterLayoutWidth;
+				originWidth = originWidth*(boosterLayoutHeight/newHeight);
+				newHeight = boosterLayoutHeight;
 			}
 			
 			setX = xOffset+(bodySize.x - originWidth)*0.5f;
@@ -451,10 +451,10 @@ public class ShopScreenController : MonoBehaviour {
 			
 			originWidth = newWidth;
 			
-			if(newHeight > boosterLayoutWidth)
+			if(newHeight > boosterLayoutHeight)
 			{
-				originWidth = originWidth*(boosterLayoutWidth/newHeight);
-				newHeight = boosterLayoutWidth;
+				originWidth = originWidth*(boosterLayoutHeight/newHeight);
+				newHeight = boosterLayoutHeight;
 			}
 			
 			// Screen.width*bodyRatio.x equals bodySize.x here, so this centres the row the same
@@ -525,10 +525,10 @@ public class ShopScreenController : MonoBehaviour {
 			
 			originWidth = newWidth;
 			
-			if(newHeight > boosterLayoutWidth)
+			if(newHeight > boosterLayoutHeight)
 			{
-				originWidth = originWidth*(boosterLayoutWidth/newHeight);
-				newHeight = boosterLayoutWidth;
+				originWidth = originWidth*(boosterLayoutHeight/newHeight);
+				newHeight = boosterLayoutHeight;
 			}
 			
 			setX = xOffset+(Screen.width*bodyRatio.x  - originWidth)*0.5f;
@@ -591,10 +591,10 @@ public class ShopScreenController : MonoBehaviour {
 			
 			originWidth = newWidth;
 			
-			if(newHeight > boosterLayoutWidth)
+			if(newHeight > boosterLayoutHeight)
 			{
-				originWidth = originWidth*(boosterLayoutWidth/newHeight);
-				newHeight = boosterLayoutWidth;
+				originWidth = originWidth*(boosterLayoutHeight/newHeight);
+				newHeight = boosterLayoutHeight;
 			}
 			
 			setX = xOffset+(Screen.width*bodyRatio.x - originWidth)*0.5f;
@@ -719,14 +719,14 @@ public class ShopScreenController : MonoBehaviour {
             }
         }
 		//red cape
-		float moreFont = 14f;
+		float quantityFont = 14f;
 		GUI.DrawTexture(redCapeLayoutRect,boosterLayout);
 		GUI.DrawTexture(iconRedCapeRect,iconRedCape);
 		// The quantity badge is shown only when the player owns at least one of this power-up.
 		if(PlayerPrefs.GetInt(KeyNames.COUNT_POWER_RED_CAPE) > 0)
 		{
 			titleStyle.normal.textColor = Color.white;
-			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleFactor);
+			titleStyle.fontSize = Mathf.FloorToInt(quantityFont*scaleFactor);
 			titleStyle.hover.background = boosterQuantity;
 			titleStyle.active.background = boosterQuantity;
 			titleStyle.normal.background = boosterQuantity;
@@ -793,7 +793,7 @@ public class ShopScreenController : MonoBehaviour {
 		GUI.DrawTexture(iconTimerRect,iconTimer);
 		if(PlayerPrefs.GetInt(KeyNames.COUNT_POWER_TIMER) > 0)
 		{
-			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleFactor);
+			titleStyle.fontSize = Mathf.FloorToInt(quantityFont*scaleFactor);
 			titleStyle.normal.textColor = Color.white;
 			titleStyle.hover.background = boosterQuantity;
 			titleStyle.active.background = boosterQuantity;
@@ -833,7 +833,7 @@ public class ShopScreenController : MonoBehaviour {
 		GUI.DrawTexture(iconDoubleScoreRect,iconDoubleScore);
 		if(PlayerPrefs.GetInt(KeyNames.COUNT_POWER_DOUBLE_SCORE) > 0)
 		{
-			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleFactor);
+			titleStyle.fontSize = Mathf.FloorToInt(quantityFont*scaleFactor);
 			titleStyle.normal.textColor = Color.white;
 			titleStyle.hover.background = boosterQuantity;
 			titleStyle.active.background = boosterQuantity;
@@ -871,7 +871,7 @@ public class ShopScreenController : MonoBehaviour {
 		GUI.DrawTexture(iconDoubleCoinRect,iconDoubleCoin);
 		if(PlayerPrefs.GetInt(KeyNames.COUNT_POWER_DOUBLE_COIN) > 0)
 		{
-			titleStyle.fontSize = Mathf.FloorToInt(moreFont*scaleFactor);
+			titleStyle.fontSize = Mathf.FloorToInt(quantityFont*scaleFactor);
 			titleStyle.normal.textColor = Color.white;
 			titleStyle.hover.background = boosterQuantity;
 			titleStyle.active.background = boosterQuantity;
@@ -937,24 +937,24 @@ public class ShopScreenController : MonoBehaviour {
 		{
 			// The full-screen mask is drawn after everything else so the dialog appears on top.
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),dialogMask);
-            Vector2 temp = GetTextureSize(TextureType.dialogBox);
-            float newWidth = temp.x * scaleFactor;
-            float newHeight = temp.y * scaleFactor;
+            Vector2 textureSize = GetTextureSize(TextureType.dialogBox);
+            float newWidth = textureSize.x * scaleFactor;
+            float newHeight = textureSize.y * scaleFactor;
             // The dialog keeps its aspect ratio but is no wider than 80% of the screen, and is
             // centred slightly above the middle, at 40% of the height.
             if (newWidth > Screen.width * 0.8f)
             {
-                float setting = Screen.width * 0.8f;
-                newHeight *= (setting / newWidth);
-                newWidth = setting;
+                float maxWidth = Screen.width * 0.8f;
+                newHeight *= (maxWidth / newWidth);
+                newWidth = maxWidth;
             }
             float setX = Screen.width * 0.5f - newWidth * 0.5f;
             float setY = Screen.height * 0.4f - newHeight * 0.5f;
             GUI.DrawTexture(new Rect(setX,setY,newWidth,newHeight), dialogBox);
 
-            temp = GetTextureSize(TextureType.close);
-            float closeWidth = temp.x * scaleFactor;
-            float closeHeight = temp.y * scaleFactor;
+            textureSize = GetTextureSize(TextureType.close);
+            float closeWidth = textureSize.x * scaleFactor;
+            float closeHeight = textureSize.y * scaleFactor;
             moreButton.hover.background = closeImage;
             moreButton.active.background = closeImage;
             moreButton.normal.background = closeImage;
@@ -994,9 +994,9 @@ public class ShopScreenController : MonoBehaviour {
             titleStyle.wordWrap = true;
             GUI.Label(new Rect(positionX, positionY, labelWidth, labelHeight), this.dialogText, titleStyle);
 
-            temp = GetTextureSize(TextureType.ok);
-            float buttonOkWidth = temp.x * scaleFactor;
-            float buttonOkHeight = temp.y * scaleFactor;
+            textureSize = GetTextureSize(TextureType.ok);
+            float buttonOkWidth = textureSize.x * scaleFactor;
+            float buttonOkHeight = textureSize.y * scaleFactor;
             moreButton.hover.background = buttonOk[0];
             moreButton.active.background = buttonOk[0];
             moreButton.normal.background = buttonOk[1];
