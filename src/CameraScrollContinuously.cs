@@ -22,10 +22,10 @@ public class CameraScrollContinuously : MonoBehaviour {
 	}
 
 	void HideDanger(){
-		Vector3 posit = dangerSign.transform.position;
+		Vector3 pos = dangerSign.transform.position;
 		// Hiding parks the sign off-screen at x = -20.
-		posit.x = -20;
-		dangerSign.transform.position = posit;
+		pos.x = -20;
+		dangerSign.transform.position = pos;
 		showDangerSign = false;
 	}
 

@@ -17,9 +17,9 @@ public class EntrancePlacementScript : MonoBehaviour {
 		transform.position = pos;
 
 		if(RobotController.current){	
-			Vector3 pos2 = RobotController.current.transform.position;
-			pos2.x = pos.x;
-			RobotController.current.transform.position = pos2;
+			Vector3 robotPos = RobotController.current.transform.position;
+			robotPos.x = pos.x;
+			RobotController.current.transform.position = robotPos;
 		}
 	}
 

@@ -30,8 +30,6 @@ public class FallingStoneController : MonoBehaviour {
 
 		if(!RobotController.current.IsUsingRedCape()){
 			if("Player".Equals(col.gameObject.tag)){
-				Vector3 pos = transform.position;
-				pos.y -= renderer.bounds.size.y*0.5f;
 				bool grounded = Physics2D.OverlapCircle(groundCheck.position, 0.02f, whatIsGround);
 				if(gonnaDie && (!grounded)){
 					// Kills only an unprotected player below the stone's centre while the stone is

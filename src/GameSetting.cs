@@ -57,7 +57,7 @@ public static class GameSetting {
 		List<object> result = new List<object> ();
 		string[] ids = {"com.melbevik.jumpingjaxk.coin.500", "com.melbevik.jumpingjaxk.coin.1000", "com.melbevik.jumpingjaxk.coin.1600", "com.melbevik.jumpingjaxk.coin.3500", "com.melbevik.jumpingjaxk.coin.10000", "com.melbevik.jumpingjaxk.coin.50000"};
 		string[] titles = { "500", "1000", "1600", "3500", "10,000", "50,000"};
-		int[] gems = {500, 1000, 1600, 3500, 10000, 50000};
+		int[] coins = {500, 1000, 1600, 3500, 10000, 50000};
 		// Prices are in US dollars.
 		float[] priceInUSD = {0.99f, 1.99f, 2.99f, 5.99f, 14.99f, 49.99f};
 
@@ -65,7 +65,7 @@ public static class GameSetting {
 		for (int i = 0; i < titles.Length; i ++) {
 			Dictionary<string, object> item = new Dictionary<string, object>();
 			item.Add("title", titles[i]);
-			item.Add("value", gems[i]);
+			item.Add("value", coins[i]);
 			item.Add("price", priceInUSD[i]);
 			item.Add("id", ids[i]);
 				
@@ -81,18 +81,17 @@ public static class GameSetting {
 
 		string[] titles = {"1", "2", "5", "10", "20", "100"};
 		int[] gems = {1, 2, 5, 10, 20, 100};
-		int[] gemTypes = {PAY_BY_COIN, PAY_BY_COIN, PAY_BY_COIN, PAY_BY_COIN, PAY_BY_COIN, PAY_BY_COIN};
-		// Every item is PAY_BY_COIN, so these are coin prices: 10 diamonds cost 4900 coins.
-		// Diamond items carry no id.
-		float[] priceInUSD = {500, 990, 2450, 4900, 9500, 40000};
+		int[] payTypes = {PAY_BY_COIN, PAY_BY_COIN, PAY_BY_COIN, PAY_BY_COIN, PAY_BY_COIN, PAY_BY_COIN};
+		// 10 diamonds cost 4900 coins. Diamond items carry no id.
+		float[] priceInCoins = {500, 990, 2450, 4900, 9500, 40000};
 		
 		
 		for (int i = 0; i < titles.Length; i ++) {
 			Dictionary<string, object> item = new Dictionary<string, object>();
 			item.Add("title", titles[i]);
 			item.Add("value", gems[i]);
-			item.Add("type", gemTypes[i]);
-			item.Add("price", priceInUSD[i]);
+			item.Add("type", payTypes[i]);
+			item.Add("price", priceInCoins[i]);
 			
 			result.Add(item);
 		}

@@ -5,8 +5,7 @@ public class PauseButtonController : MonoBehaviour {
 	void Start () {
 		// Both ratios reduce to constants, 0.86 and 0.10, independent of screen size.
 		float xScale = (Screen.width * 0.86f) / (Screen.width);
-		float yScale = (Screen.height*0.90f) / Screen.height;
-		yScale = (Screen.height*0.10f)/Screen.height;
+		float yScale = (Screen.height*0.10f)/Screen.height;
 
 		Vector3 scale = new Vector3(Screen.width, Screen.height, 1);
 			
